@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum eBG_SOUND
+{
+    main,
+    town,
+    fever,
+    item
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum eEFFECT_SOUND
+{
+    cash,
+    click
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum eSKILL_SOUND
+{
+    skill0
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+enum eTOWN_STATE {
+    enter, getItem, doing, done, notBuySunday
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum eACHIEVEMENT
+{
+    Rookie,
+    Beginner,
+    Expert,
+    Master,
+    GrandMaster,
+}

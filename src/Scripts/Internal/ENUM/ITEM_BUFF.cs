@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum eITEM_BUFF {
+    boostCashPerTab,
+    boostCashPerSeconds
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+enum eMANA_ITEM {
+    boostCashPerTab,
+    boostCashPerSeconds,
+    inviteFriends,
+    goFacebook
+}

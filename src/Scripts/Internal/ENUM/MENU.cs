@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum eMENU {
+    beggar,
+    alba,
+    wealth,
+    item,
+    town,
+    main
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public enum eSKILL {
+    skill0, skill1
+}

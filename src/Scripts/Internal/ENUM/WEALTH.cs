@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum eWEALTH {
+	collection,
+	realestate,
+	building,
+	main
+}

@@ -1,0 +1,92 @@
+using UnityEngine;
+using System.Text;
+
+public class CloudiOS : ICloud
+{
+    public CloudiOS()
+    {
+
+    }
+
+    public void CallCloud()
+    {
+       
+    }
+
+    public void Save()
+    {
+        ISN_GameSaves.ActionGameSaved += OnSaved;
+        ISN_GameSaves.ActionSaveRemoved += OnRemoved;
+   
+        byte[] data = Encoding.UTF8.GetBytes(AccountMgr.Instance.Cloud.SetParsedData());
+       
+        ISN_GameSaves.Instance.SaveGame(data, "SAVEGAME");
+    }
+
+    public void Load()
+    {
+        ISN_GameSaves.ActionSavesFetched += OnFetched;
+        ISN_GameSaves.Instance.FetchSavedGames();
+    }
+
+    public void Remove()
+    {
+        ISN_GameSaves.Instance.DeleteSavedGame("SAVEGAME");
+    }
+
+    public void ShowUI()
+    {
+      
+    }
+
+    void OnSaved(GK_SaveResult res)
+    {
+        if (res.IsSucceeded)
+        {
+            AccountMgr.Instance.Cloud.OnSaved();
+        }
+        else
+        {
+
+        }
+    }
+
+    void OnFetched(GK_FetchResult res)
+    {
+
+        if (res.IsSucceeded)
+        {
+            res.SavedGames[0].ActionDataLoaded += OnLoaded;
+            res.SavedGames[0].LoadData();
+        }
+        else
+        {
+
+        }
+    }
+
+
+    void OnLoaded(GK_SaveDataLoaded res)
+    {
+        if (res.IsSucceeded)
+        {
+            AccountMgr.Instance.Cloud.GetParsedData(Encoding.UTF8.GetString(res.SavedGame.Data));
+        }
+        else
+        {
+
+        }
+    }
+
+    void OnRemoved(GK_SaveRemoveResult res)
+    {
+        if (res.IsSucceeded)
+        {
+
+        }
+        else
+        {
+
+        }
+    }
+}
