@@ -286,7 +286,7 @@ public class SceneTown : MonoBehaviour {
 		if( rand < 50 ) {
 			rand = UnityEngine.Random.Range(0, CartoonMgr.Instance.cartoonDataFileArr[(int)_menu + 2 - 2].cartoonList.Count);	
 
-			CartoonMgr.Instance.townCartoon.ShowCartoon(eCARTOON.townEnterEvt + ((int)_menu-2), rand);
+			CartoonMgr.Instance.townCartoon.ShowCartoon(eCARTOON.townEventTodayAcademy + ((int)_menu-2), rand);
 		} else {
 			CartoonMgr.Instance.townCartoon.CallTownShowMenu();
 		}

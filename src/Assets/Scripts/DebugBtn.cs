@@ -1,6 +1,4 @@
 using UnityEngine;
-using PlayFab;
-using PlayFab.ClientModels;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class DebugBtn : MonoBehaviour {

@@ -43,7 +43,7 @@ public class LeaderBoard
     {
         switch(leaderboardID)
         {
-            case eLeaderBoard.CASH:
+            case eLeaderBoard.Score:
                 return (long)(double)DataMgr.Instance.cash;
         }
         return 0;

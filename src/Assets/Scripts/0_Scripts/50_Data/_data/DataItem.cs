@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class DataItem : BaseData
+{
+	public bool isGoFacebook;
+	public bool isInviteFriends;
+
+	public override void Assign ()
+	{
+	}
+
+	public override void Init ()
+	{
+	}
+
+	public override void Load ()
+	{
+		isGoFacebook = LoadBool ("isGoFacebook", false);
+		isInviteFriends = LoadBool ("isInviteFriends", false);
+	}
+
+	public override void Save ()
+	{
+		SaveBool ("isGoFacebook", isGoFacebook);
+		SaveBool ("isInviteFriends", isInviteFriends);
+	}
+}
