@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game as the player does: a fresh world, its own data folder, GameFrameWork through stubs/Player.
+public abstract class GameTest : IDisposable
+{
+	protected readonly string dataFolder = Directory.CreateTempSubdirectory("beggar").FullName;
+	protected Host host;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("BEGGAR_DATA", dataFolder);
+		Start();
+	}
+
+	// Starts (or restarts) the game on the data folder.
+	protected string Start()
+	{
+		UnityEngine.Random.InitState(1);
+		host = new Host();
+		return Run("");
+	}
+
+	// Runs the player's commands; a logged error fails the test.
+	protected string Run(params string[] lines)
+	{
+		string output = "";
+		foreach (string line in lines)
+			output += host.Run(line);
+		Assert.DoesNotContain("error:", output);
+		return output;
+	}
+
+	// A fresh game past its intro cartoon.
+	protected void SkipIntro()
+	{
+		Run("click UIMgr/popupCartoon/btn_skip");
+	}
+
+	protected static string Text(string path)
+	{
+		return Engine.FindPath(path).GetComponent<Text>().text;
+	}
+
+	protected static bool Active(string path)
+	{
+		GameObject obj = Engine.FindPath(path);
+		return obj != null && obj.activeInHierarchy;
+	}
+
+	protected static DataMgr Data { get { return DataMgr.Instance; } }
+
+	public void Dispose()
+	{
+		Assert.Empty(Engine.Errors);
+		Directory.Delete(dataFolder, true);
+	}
+}

@@ -1,0 +1,61 @@
+using CodeStage.AntiCheat.Detectors;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class StartTests : GameTest
+{
+	const string Cartoon = "UIMgr/popupCartoon/";
+
+	[Fact]
+	public void FirstStartShowsTopBarAndIntroThatPagesAndCloses()
+	{
+		Assert.Equal("0원", Text("UIMgr/topBar/txt_cash"));
+		Assert.Equal("5", Text("UIMgr/topBar/txt_mana"));
+		Assert.True(Active(Cartoon + "btn_next"));
+		Assert.False(Active(Cartoon + "btn_back"));
+		string first = Text(Cartoon + "image_dialogArea/txt_dialog");
+
+		Run("click " + Cartoon + "btn_next");
+		Assert.NotEqual(first, Text(Cartoon + "image_dialogArea/txt_dialog"));
+		Assert.True(Active(Cartoon + "btn_back"));
+		Run("click " + Cartoon + "btn_back");
+		Assert.Equal(first, Text(Cartoon + "image_dialogArea/txt_dialog"));
+
+		Run("click " + Cartoon + "btn_skip");
+		Assert.False(Active("UIMgr/popupCartoon"));
+		Assert.Equal(eMENU_STATE.main, UIMgr.Instance.menuState);
+	}
+
+	[Fact]
+	public void QuitSavesAndSecondStartContinuesWithoutIntro()
+	{
+		SkipIntro();
+		Run("send UIMgr/debug AddCash1Jo", "send UIMgr/debug AddMana100", "quit");
+		Assert.True(host.HasQuit);
+
+		Start();
+		Assert.Equal("1조원", Text("UIMgr/topBar/txt_cash"));
+		Assert.Equal("105", Text("UIMgr/topBar/txt_mana"));
+		Assert.False(Active("UIMgr/popupCartoon"));
+	}
+
+	[Fact]
+	public void EachDetectorQuitsTheGame()
+	{
+		Assert.True(SpeedHackDetector.Detect());
+		Assert.True(host.HasQuit);
+		Start();
+		Assert.True(WallHackDetector.Detect());
+		Assert.True(host.HasQuit);
+		Start();
+		Assert.True(ObscuredCheatingDetector.Detect());
+		Assert.True(host.HasQuit);
+	}
+
+	[Fact]
+	public void DragThresholdFollowsScreenDpi()
+	{
+		Assert.Equal((int)(0.5f * Screen.dpi / 2.54f), Engine.FindPath("EventSystem").GetComponent<EventSystem>().pixelDragThreshold);
+	}
+}
