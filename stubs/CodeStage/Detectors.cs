@@ -5,7 +5,8 @@ using System;
 
 namespace CodeStage.AntiCheat.Detectors
 {
-	public static class SpeedHackDetector
+	// One callback a detector type.
+	public abstract class Detector<T>
 	{
 		static Action onDetected;
 
@@ -20,33 +21,9 @@ namespace CodeStage.AntiCheat.Detectors
 		}
 	}
 
-	public static class WallHackDetector
-	{
-		static Action onDetected;
+	public class SpeedHackDetector : Detector<SpeedHackDetector> { }
 
-		public static void StartDetection(Action callback) { onDetected = callback; }
+	public class WallHackDetector : Detector<WallHackDetector> { }
 
-		public static bool Detect()
-		{
-			if (onDetected == null)
-				return false;
-			onDetected();
-			return true;
-		}
-	}
-
-	public static class ObscuredCheatingDetector
-	{
-		static Action onDetected;
-
-		public static void StartDetection(Action callback) { onDetected = callback; }
-
-		public static bool Detect()
-		{
-			if (onDetected == null)
-				return false;
-			onDetected();
-			return true;
-		}
-	}
+	public class ObscuredCheatingDetector : Detector<ObscuredCheatingDetector> { }
 }
