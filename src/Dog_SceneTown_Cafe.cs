@@ -113,20 +113,20 @@ public class SceneTown_Cafe : BaseUI
     {
         btn_Arr[0].onClick.AddListener(() =>
         {
-            AddCafeRepeatNum();
-            SetCartoon();
+            if (AddCafeRepeatNum())
+                SetCartoon();
         });
 
         btn_Arr[1].onClick.AddListener(() =>
         {
-            AddCafeRepeatNum();
-            SetCartoon();
+            if (AddCafeRepeatNum())
+                SetCartoon();
         });
 
         btn_Arr[2].onClick.AddListener(() =>
         {
-            AddCafeRepeatNum();
-            SetCartoon();
+            if (AddCafeRepeatNum())
+                SetCartoon();
         });
 
         btn_goNextPage.onClick.AddListener(() =>
@@ -192,15 +192,17 @@ public class SceneTown_Cafe : BaseUI
         }
     }
 
-    public void AddCafeRepeatNum()
+    public bool AddCafeRepeatNum()
     {
         if (DataMgr.Instance.cash > 10000d)
         {
             DataMgr.Instance.cash -= 10000d;
+            return true;
         }
         else
         {
             UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[10], "돈이 부족합니다");
+            return false;
         }
     }
 

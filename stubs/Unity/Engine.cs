@@ -34,7 +34,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (var go in Roots.ToArray()) Kill(go, false);
+			// The old world ends as Unity ends one (OnDisable, OnDestroy), so no handler stays on a static event.
+			foreach (var go in Roots.ToArray()) Kill(go, true);
 			Roots.Clear(); updaters.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); Errors.Clear();
 			pendingScene = null; time = 0; frame = 0; inFrame = false; HasQuit = false;
 			EventSystem.current = null;

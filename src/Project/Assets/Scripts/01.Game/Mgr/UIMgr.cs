@@ -43,6 +43,7 @@ public class UIMgr : Singleton<UIMgr>
 		sceneMain = Inactive(transform, "sceneMain").AddComponent<SceneMain>();
 		Transform gameScreenParent = sceneMain.transform.FindChild("gameScreenParent");
 		sceneMain.fever = gameScreenParent.FindChild("feverParent").GetComponent<Fever>();
+		sceneMain.fever.transform.FindChild("feverEffect").GetComponent<Text>().text = "X 1.2";
 		sceneMain.manaSprite = Resources.Load<Sprite>("mana");
 		sceneMain.albaIconArr = Sprites("alba_", DataMgr.Instance.main.dataAlba.ALBA_MAX_NUM);
 		sceneMain.buttonSpriteArr = Sprites("button_", 2);
@@ -92,6 +93,9 @@ public class UIMgr : Singleton<UIMgr>
 		SceneTown_House house = menuParent.GetChild((int)eTOWN_MENU.house).GetComponent<SceneTown_House>();
 		house.beggarItemSpriteArr = Sprites("item_", BeggarItemData.name.Length);
 		house.wallSpriteArr = Sprites("wall_", DataMgr.Instance.town.dataHouse.WALL_MAX);
+		// 벽지 목록은 얻은 벽지만 켠다(CheckWallList).
+		for (int i = 0; i < DataMgr.Instance.town.dataHouse.WALL_MAX; i++)
+			Inactive(house.transform.FindChild("scroll_house").FindChild("wallParent"), (eWALL)i);
 		menuParent.GetChild((int)eTOWN_MENU.donate).GetComponent<SceneTown_Donate>().spriteArr = Sprites("donate_", DataMgr.Instance.town.dataDonate.DONATE_MAX_NUM);
 		menuParent.GetChild((int)eTOWN_MENU.todayAcademy).GetComponent<SceneTown_TodayAcademy>().fileArr = new TextAsset[] {
 			Resources.Load<TextAsset>("TodayAcademy/gag"), Resources.Load<TextAsset>("TodayAcademy/wiseSaying"), Resources.Load<TextAsset>("TodayAcademy/conversation") };
@@ -163,10 +167,17 @@ public class UIMgr : Singleton<UIMgr>
 		sceneMain.gameObject.SetActive(true);
 	}
 
+	// 겹쳐 연 화면(카드 위 카툰, 옵션 위 팝업)을 닫으면 그 아래 화면으로: 이전 상태들을 쌓아 둔다.
+	System.Collections.Generic.Stack<eMENU_STATE> prevMenuStateStack = new System.Collections.Generic.Stack<eMENU_STATE>();
+
 	public void ChangeMenuState (eMENU_STATE _menuState) {
 		if (menuState == _menuState)
 			return;
-		prevMenuState = menuState;
+		if (prevMenuStateStack.Count > 0 && prevMenuStateStack.Peek() == _menuState)
+			prevMenuStateStack.Pop();
+		else
+			prevMenuStateStack.Push(menuState);
+		prevMenuState = prevMenuStateStack.Count > 0 ? prevMenuStateStack.Peek() : menuState;
 		menuState = _menuState;
 	}
 

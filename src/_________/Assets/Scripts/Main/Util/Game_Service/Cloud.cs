@@ -515,6 +515,7 @@ public class CloudAndroid : ICloud
 
     public void Load()
     {
+        if (m_result != null)
         AccountMgr.Instance.Cloud.GetParsedData(m_result.Snapshot.stringData);
     }
 
