@@ -42,7 +42,7 @@ public class AlbaData
     };
 }
 
-public class Alba : MonoBehaviour, IDragHandler
+public class Alba : Character
 {
     public string albaName;
     public ObscuredInt level; // -1= 잠김 0= 오픈(미고용) 1~maxLevel= 고용
@@ -53,7 +53,6 @@ public class Alba : MonoBehaviour, IDragHandler
     public ObscuredDouble currentTabBuff;
     public ObscuredDouble currentSecondsBuff;
 
-    public Vector2 currentPosition;
     public int spriteOrder;
 
     int index;
@@ -107,7 +106,7 @@ public class Alba : MonoBehaviour, IDragHandler
     }
 
     // 위치 변경 모드에서만 드래그로 이동, 드래그한 알바가 맨 앞으로
-    public void OnDrag(PointerEventData eventData)
+    public override void OnDrag(PointerEventData eventData)
     {
         if (UIMgr.Instance.bottomBar.changePos.active)
         {
@@ -116,13 +115,7 @@ public class Alba : MonoBehaviour, IDragHandler
             {
                 DataMgr.Instance.main.dataAlba.albaArr[i].ChangeSpriteOrder();
             }
-            SetPosition(eventData.position);
         }
-    }
-
-    void SetPosition(Vector2 position)
-    {
-        currentPosition = position;
-        transform.localPosition = new Vector3(position.x, position.y, 0f);
+        base.OnDrag(eventData);
     }
 }

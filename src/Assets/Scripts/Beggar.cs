@@ -1,16 +1,14 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 
-public class Beggar : MonoBehaviour, IDragHandler
+public class Beggar : Character
 {
     public string beggarName = "사장 거지";
     public ObscuredInt level;
     public double startCost = 100;
     public ObscuredDouble currentCost;
     public ObscuredDouble currentCashPerTab;
-    public Vector2 currentPosition;
 
     readonly double START_CASH_PER_TAB = 1;
     readonly Vector2 DEFAULT_POSITION = new Vector2(0f, -100f);
@@ -55,20 +53,5 @@ public class Beggar : MonoBehaviour, IDragHandler
     public void EndBoostCashPerTab()
     {
         transform.FindChild("boostEffect").gameObject.SetActive(false);
-    }
-
-    // 위치 변경 모드에서만 드래그로 이동
-    public void OnDrag(PointerEventData eventData)
-    {
-        if (UIMgr.Instance.bottomBar.changePos.active)
-        {
-            SetPosition(eventData.position);
-        }
-    }
-
-    void SetPosition(Vector2 position)
-    {
-        currentPosition = position;
-        transform.localPosition = new Vector3(position.x, position.y, 0f);
     }
 }

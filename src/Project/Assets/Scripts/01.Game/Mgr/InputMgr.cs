@@ -9,10 +9,14 @@ public class InputMgr : Singleton<InputMgr>
 	public void Execute () {
 		if (!Input.GetMouseButtonDown(0) || blockInput || isMiniGame || UIMgr.Instance.bottomBar.changePos.active)
 			return;
-		// 위치 변경을 마쳐도(SetActiveFalse) 상태는 changePos로 남는다.
-		// 메인 화면에서 잠이 끝나도(SceneTown_Sleep.WakeUp) 상태는 town이 된다; 마을 화면의 탭은 blockInput이 막는다.
-		if (UIMgr.Instance.menuState != eMENU_STATE.main && UIMgr.Instance.menuState != eMENU_STATE.main_menu && UIMgr.Instance.menuState != eMENU_STATE.changePos && UIMgr.Instance.menuState != eMENU_STATE.town)
-			return;
+		// 팝업, 카툰이 떠 있는 동안은 탭하지 않는다.
+		switch (UIMgr.Instance.menuState) {
+			case eMENU_STATE.popup:
+			case eMENU_STATE.remainTimePopup:
+			case eMENU_STATE.popupCartoon:
+			case eMENU_STATE.system:
+				return;
+		}
 
 		DataMgr.Instance.AddCashByCashPerTab();
 		UIMgr.Instance.sceneMain.fever.AddFeverNumber();
