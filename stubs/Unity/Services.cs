@@ -82,7 +82,7 @@ namespace UnityEngine
 				var list = new List<MemberInfo>();
 				for (var t = type; t != null && t != typeof(object); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized) list.Add(f);
+						if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)) list.Add(f);
 				return list;
 			}
 			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
