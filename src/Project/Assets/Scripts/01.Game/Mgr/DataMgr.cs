@@ -159,6 +159,8 @@ public class DataMgr : Singleton<DataMgr>
 			tabBuff += main.dataAlba.albaArr[i].currentTabBuff * 100;
 			secondsBuff += main.dataAlba.albaArr[i].currentSecondsBuff * 100;
 		}
+		tabBuff = Math.Round(tabBuff, 2);
+		secondsBuff = Math.Round(secondsBuff, 2);
 		UIMgr.Instance.SetText();
 	}
 	#endregion
