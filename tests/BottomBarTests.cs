@@ -18,14 +18,11 @@ public class BottomBarTests : GameTest
 	// Sign-in and saved games are the stand-ins' static state: each test starts signed out, with no cloud copy.
 	public BottomBarTests()
 	{
-		Service.Disconnect();
-		Service.UnlockedAchievements.Clear();
-		Service.SubmittedScores.Clear();
-		Service.ShownUI.Clear();
+		UM_GameServiceManager.Instance.Disconnect();
 		GooglePlaySavedGamesManager.Instance.Snapshots.Clear();
 	}
 
-	static UM_GameServiceManager Service { get { return UM_GameServiceManager.Instance; } }
+	static List<string> GameService(string output) { return Printed(output, "game service"); }
 	static Card Card { get { return UIMgr.Instance.bottomBar.card; } }
 	static Sprite SpriteAt(string path) { return Engine.FindPath(path).GetComponent<Image>().sprite; }
 	static string Cartoon(eCARTOON cartoon, int index) { return CartoonMgr.Instance.cartoonDataFileArr[(int)cartoon].cartoonList[index].cartoonName; }
@@ -59,18 +56,17 @@ public class BottomBarTests : GameTest
 	{
 		SkipIntro();
 		Run(Debug + "AddCash1Uk", "click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_bgSound", "click " + Opt + "btn_effectSound", "quit");
-		Start();
-		Assert.Empty(AudioSource.Played);
+		Assert.Empty(Printed(Start(), "sound"));
 		Run("click UIMgr/bottomBar/btn_option");
 		Assert.Equal("배경음 OFF", Text(Opt + "btn_bgSound"));
 		Assert.Equal("효과음 OFF", Text(Opt + "btn_effectSound"));
-		Run("click " + Opt + "btn_bgSound", "click " + Opt + "btn_effectSound");
+		string output = Run("click " + Opt + "btn_bgSound", "click " + Opt + "btn_effectSound");
 		Assert.Equal("배경음 ON", Text(Opt + "btn_bgSound"));
 		Assert.Equal("효과음 ON", Text(Opt + "btn_effectSound"));
-		Assert.Equal(new[] { "effect_click" }, AudioSource.Played);
+		Assert.Equal(new[] { "effect_click" }, Printed(output, "sound"));
 
-		Run("click " + Opt + "btn_cloudSave");
-		Assert.True(Service.IsConnected);
+		Assert.Equal(new[] { "score new leaderboard1 100000000" }, GameService(Run("click " + Opt + "btn_cloudSave")));
+		Assert.True(AccountMgr.Instance.isConnected);
 		Assert.Equal("클라우드 저장됨", Text(PopupText));
 		Assert.Matches(@"^마지막 저장 : .+\d$", Text(Opt + "txt_cloud"));
 		Run("click UIMgr/popup/defaultPopup/btn_yes", Debug + "AddCash1Jo", "click " + Opt + "btn_cloudLoad");
@@ -78,9 +74,8 @@ public class BottomBarTests : GameTest
 		Assert.False(Active("UIMgr/option"));
 		Assert.False(Active("UIMgr/popupCartoon"));
 
-		Run("click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_achievement", "click " + Opt + "btn_leaderBoard");
-		Assert.Equal(new[] { "achievements", "leaderboards" }, Service.ShownUI);
-		Assert.Equal(new KeyValuePair<string, long>("new leaderboard1", 100000000), Service.SubmittedScores[0]);
+		Assert.Equal(new[] { "achievements shown", "leaderboards shown" },
+			GameService(Run("click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_achievement", "click " + Opt + "btn_leaderBoard")));
 		Run("click " + Opt + "btn_close", "tap");
 		Assert.False(Active("UIMgr/option"));
 		Assert.Equal(100000001, (double)Data.cash);
@@ -89,17 +84,15 @@ public class BottomBarTests : GameTest
 	// Everything that sounds: tap, town and back, a boost item, fever, both skills (each ready again after its cool time).
 	List<string> PlayAll()
 	{
-		AudioSource.Played.Clear();
-		Run("tap", "click " + Main + "btn_main_Town", "click UIMgr/sceneTown/btn_goSceneMain",
+		return Printed(Run("tap", "click " + Main + "btn_main_Town", "click UIMgr/sceneTown/btn_goSceneMain",
 			"click " + Main + "btn_main_Item", "click UIMgr/sceneMain/menuParent/3/manaItems/0", "wait 10.1", GoMain, "tap 120", "wait 6",
-			"click " + Main + "btn_main_Beggar", "click " + Beggar + "skillBar/btn_doSkill0", "click " + Beggar + "skillBar/btn_doSkill1", "wait 31", GoMain);
-		return new List<string>(AudioSource.Played);
+			"click " + Main + "btn_main_Beggar", "click " + Beggar + "skillBar/btn_doSkill0", "click " + Beggar + "skillBar/btn_doSkill1", "wait 31", GoMain), "sound");
 	}
 
 	[Fact]
 	public void J34_MusicAndEffectsPlayWhereTheGameAsksAndNotWhileSwitchedOff()
 	{
-		Assert.Equal(new[] { "bg_main" }, AudioSource.Played);
+		Assert.Equal(new[] { "bg_main" }, Printed(Start(), "sound"));
 		SkipIntro();
 		Run("click " + Main + "btn_main_Beggar", "click " + Beggar + "btn_skill0", "click " + Beggar + "btn_skill1", GoMain);
 		List<string> heard = PlayAll();
@@ -150,13 +143,12 @@ public class BottomBarTests : GameTest
 	public void J38_HouseButtonOpensTheTownHouse()
 	{
 		SkipIntro();
-		Run("click UIMgr/bottomBar/btn_house");
+		Assert.Contains("bg_town", Printed(Run("click UIMgr/bottomBar/btn_house"), "sound"));
 		Assert.True(Active("UIMgr/sceneTown/menuParent/house"));
 		Assert.False(Active("UIMgr/sceneMain"));
 		Assert.False(Active("UIMgr/bottomBar"));
 		Assert.Equal(TownMenuData.name[(int)eTOWN_MENU.house], Text("UIMgr/sceneTown/menuTitleBar/txt_menuTitle"));
 		Assert.Equal(eMENU_STATE.town_menu, UIMgr.Instance.menuState);
-		Assert.Contains("bg_town", AudioSource.Played);
 	}
 
 	[Fact]
@@ -193,13 +185,11 @@ public class BottomBarTests : GameTest
 	public void SignedOutLeaderboardSignsInAndSendsTheCashOnceThenShowsDirectly()
 	{
 		SkipIntro();
-		Run(Debug + "AddCash1Uk", "click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_leaderBoard");
-		Assert.True(Service.IsConnected);
-		Assert.Equal(new[] { new KeyValuePair<string, long>("new leaderboard1", 100000000) }, Service.SubmittedScores);
-		Assert.Equal(new[] { "leaderboards" }, Service.ShownUI);
+		Assert.Equal(new[] { "score new leaderboard1 100000000", "leaderboards shown" },
+			GameService(Run(Debug + "AddCash1Uk", "click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_leaderBoard")));
+		Assert.True(AccountMgr.Instance.isConnected);
 
-		Run(Debug + "AddCash1Uk", "click " + Opt + "btn_leaderBoard", "click " + Opt + "btn_achievement");
-		Assert.Single(Service.SubmittedScores);
-		Assert.Equal(new[] { "leaderboards", "leaderboards", "achievements" }, Service.ShownUI);
+		Assert.Equal(new[] { "leaderboards shown", "achievements shown" },
+			GameService(Run(Debug + "AddCash1Uk", "click " + Opt + "btn_leaderBoard", "click " + Opt + "btn_achievement")));
 	}
 }

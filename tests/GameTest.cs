@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,6 +42,12 @@ public abstract class GameTest : IDisposable
 	protected void SkipIntro()
 	{
 		Run("click UIMgr/popupCartoon/btn_skip");
+	}
+
+	// What the output's "<kind>: …" lines say, e.g. the clips played ("sound: bg_main").
+	protected static List<string> Printed(string output, string kind)
+	{
+		return output.Split('\n').Where(line => line.StartsWith(kind + ": ")).Select(line => line.Substring(kind.Length + 2).Trim()).ToList();
 	}
 
 	protected static string Text(string path)

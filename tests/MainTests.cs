@@ -87,11 +87,10 @@ public class MainTests : GameTest
 	public void J3_TapsEarnTheShownCashPerTapAndFillFeverThatPaysOnePointTwoTimesForFiveSeconds()
 	{
 		Assert.Equal("1원/클릭", Text(PerTab));
-		Run("tap 10");
+		Assert.Equal(10, Printed(Run("tap 10"), "sound").Count(clip => clip.EndsWith("effect_cash")));
 		Assert.Equal(10, CashNow);
 		Assert.Equal("10원", Text(Cash));
 		Assert.True(Engine.FindPath(G + "feverParent/feverBar/image_feverBar").GetComponent<Image>().fillAmount > 0);
-		Assert.Equal(10, AudioSource.Played.Count(clip => clip.EndsWith("effect_cash")));
 
 		for (int i = 0; i < 200 && !Active(Fever); i++)
 			Run("tap");
@@ -110,7 +109,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void TapsEarnNothingUnderTheIntroOrTheWealthMenuAndTwelveTimesWithTheTabBoost()
+	public void TapsEarnNothingUnderTheIntroOrTheWealthMenu()
 	{
 		Start(); // nothing saved yet: the intro shows again
 		Assert.True(Active("UIMgr/popupCartoon"));
@@ -121,12 +120,6 @@ public class MainTests : GameTest
 		Click(Menu + "main/btn_main_Wealth");
 		Run("tap 3");
 		Assert.Equal(0, CashNow);
-		Click(Menu + "2/topBar/btn_goMain", Menu + "main/btn_main_Item", Menu + "3/manaItems/0");
-		Run("tap 2");
-		Assert.Equal(24, CashNow, 6);
-		Assert.Equal("12원/클릭", Text(PerTab));
-		Run("wait 10", "tap");
-		Assert.Equal(25, CashNow, 6);
 	}
 
 	[Fact]

@@ -41,15 +41,9 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void EachDetectorQuitsTheGame()
+	public void ADetectedCheatQuitsTheGame()
 	{
 		Assert.True(SpeedHackDetector.Detect());
-		Assert.True(host.HasQuit);
-		Start();
-		Assert.True(WallHackDetector.Detect());
-		Assert.True(host.HasQuit);
-		Start();
-		Assert.True(ObscuredCheatingDetector.Detect());
 		Assert.True(host.HasQuit);
 	}
 

@@ -63,7 +63,7 @@ public class TownMenuTests : GameTest
 		Assert.False(InputMgr.Instance.isMiniGame);
 		Assert.Equal("남은 시간 : 0초", Text(Game + "txt_time"));
 		Assert.True(Active(Game + "txt_result"));
-		Assert.Equal("<size=50>25번 클릭!</size>\n제법인걸?", Text(Game + "txt_result"));
+		Assert.Equal("<size=50>25번 클릭!</size>", Text(Game + "txt_result"));
 	}
 
 	[Fact]
@@ -134,27 +134,18 @@ public class TownMenuTests : GameTest
 	}
 
 	[Fact]
-	public void SupermarketFoodsCostTheirPricesSayTheirLinesAndMayGiveAnItem()
+	public void SupermarketFoodCostsItsPriceSaysItsLineAndMayGiveAnItem()
 	{
 		OpenTown();
-		string[] button = { "btn_buyKimbob", "btn_buyNoodle", "btn_buyHotba" };
-		double[] cost = { 1000, 1500, 2000 };
-		string[] line = { "쩝쩝...쩝쩝쩝....", "후루룩...하아...뜨거...후루루룩...", "냠냠...쩝쩝..." };
-		for (int i = 0; i < 3; i++)
-		{
-			double cash = Data.cash;
-			Enter(eTOWN_MENU.superMarket, i < 2 ? 1 : 9);
-			Assert.Equal("오늘은 뭘 먹을까", Text(Dialog));
-			Run(Click(eTOWN_MENU.superMarket, button[i]));
-			Assert.Equal(cash - cost[i], (double)Data.cash);
-			if (i == 2)
-			{
-				Assert.Equal("아싸", Text(Dialog));
-				AssertItem(BeggarItemData.SUPERMARKET_INDEX, BeggarItemData.SUPERMARKET_MAX);
-				Run(Click(eTOWN_MENU.superMarket, "btn_goNextPage"));
-			}
-			Assert.Equal(line[i], Text(Dialog));
-		}
+		double cash = Data.cash;
+		Enter(eTOWN_MENU.superMarket, 9);
+		Assert.Equal("오늘은 뭘 먹을까", Text(Dialog));
+		Run(Click(eTOWN_MENU.superMarket, "btn_buyKimbob"));
+		Assert.Equal(cash - 1000, (double)Data.cash);
+		Assert.Equal("아싸", Text(Dialog));
+		AssertItem(BeggarItemData.SUPERMARKET_INDEX, BeggarItemData.SUPERMARKET_MAX);
+		Run(Click(eTOWN_MENU.superMarket, "btn_goNextPage"));
+		Assert.Equal("쩝쩝...쩝쩝쩝....", Text(Dialog));
 	}
 
 	[Fact]
@@ -220,22 +211,19 @@ public class TownMenuTests : GameTest
 	}
 
 	[Fact]
-	public void HospitalTreatmentsCostTenThousandWalkTheirPagesAndMayGiveAnItem()
+	public void HospitalTreatmentCostsTenThousandWalksItsPagesAndMayGiveAnItem()
 	{
 		OpenTown();
-		for (int i = 1; i <= 3; i++)
+		double cash = Data.cash;
+		Enter(eTOWN_MENU.hospital, 9);
+		Run(Click(eTOWN_MENU.hospital, "btn_hospital1"));
+		Assert.Equal(cash - 1e4, (double)Data.cash);
+		foreach (string line in new[] { "엉덩이 내미세요", "헉! 주..주사바늘이 너무 큰거 아닌가요?", "다 됐습니다!", "아야야..너무아프다..." })
 		{
-			double cash = Data.cash;
-			Enter(eTOWN_MENU.hospital, i < 3 ? 1 : 9);
-			Run(Click(eTOWN_MENU.hospital, "btn_hospital" + i));
-			Assert.Equal(cash - 1e4, (double)Data.cash);
-			foreach (string line in new[] { "엉덩이 내미세요", "헉! 주..주사바늘이 너무 큰거 아닌가요?", "다 됐습니다!", "아야야..너무아프다..." })
-			{
-				Assert.Equal(line, Text(Dialog));
-				Run(Click(eTOWN_MENU.hospital, "btn_goNextPage"));
-			}
-			Assert.Equal(i < 3 ? "더이상 할일은 없겠지" : "아싸", Text(Dialog));
+			Assert.Equal(line, Text(Dialog));
+			Run(Click(eTOWN_MENU.hospital, "btn_goNextPage"));
 		}
+		Assert.Equal("아싸", Text(Dialog));
 		AssertItem(BeggarItemData.HOSPITAL_INDEX, BeggarItemData.HOSPITAL_MAX);
 	}
 

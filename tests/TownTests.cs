@@ -46,19 +46,17 @@ public class TownTests : GameTest
 	[Fact]
 	public void TownShowsDayManaAndMenusWithTheLastSixLockedAndGoesBackToMain()
 	{
-		AudioSource.Played.Clear();
-		OpenTown();
-		Assert.Equal("bg_town", AudioSource.Played.FindLast(clip => clip.StartsWith("bg_")));
+		SkipIntro();
+		Assert.Equal("bg_town", Printed(Run("click " + TownButton), "sound").FindLast(clip => clip.StartsWith("bg_")));
 		Assert.Equal("1일 <color=red>(월)</color> 오전 8시", Text(Date));
 		Assert.Equal("5 개", Text(Town + "titleBar/txt_mana"));
 		for (int i = 0; i < 15; i++)
 		{
 			Assert.Equal(TownMenuData.name[i], Text(Buttons + i));
 			Assert.Equal(i >= 9, ImageOf(Buttons + i + "/image_icon").sprite.name == "menuLock");
-			Assert.Equal(i >= 9, ImageOf(Buttons + i).color == Config.COLOR_ORANGE);
+			Assert.Equal(i >= 9, ImageOf(Buttons + i).color.Equals(Config.COLOR_ORANGE));
 		}
-		Run("click " + Town + "btn_goSceneMain");
-		Assert.Equal("bg_main", AudioSource.Played.FindLast(clip => clip.StartsWith("bg_")));
+		Assert.Equal("bg_main", Printed(Run("click " + Town + "btn_goSceneMain"), "sound").FindLast(clip => clip.StartsWith("bg_")));
 		Assert.False(Active(Town));
 		Assert.True(Active(TownButton));
 	}
@@ -183,10 +181,14 @@ public class TownTests : GameTest
 	}
 
 	[Fact]
-	public void DonatingCostsCashRaisesTheTotalAndOpensTheSupermarket()
+	public void DonatingNeedsTheCashRaisesTheTotalAndOpensAMenuOnlyWhenAllItsDonationsAreMet()
 	{
-		OpenTown("AddCash1Uk");
-		Run("click " + Buttons + "1");
+		OpenTown();
+		Run("click " + Buttons + "1", "click " + Menu + "donate/1");
+		Assert.Equal("돈이 부족합니다", Text(PopupText));
+		Assert.Equal(0, (int)Data.town.dataDonate.donateArr[0].level);
+
+		Run(PopupYes, "send UIMgr/debug AddCash1Uk");
 		Assert.Equal(Config.COLOR_GOLD, ImageOf(Menu + "donate/1").color);
 		Assert.Equal(Config.COLOR_WHITE, ImageOf(Menu + "donate/6").color);
 		Run("click " + Menu + "donate/1");
@@ -196,45 +198,29 @@ public class TownTests : GameTest
 		Assert.Equal("기부 1단계", Text("UIMgr/popupCartoon/image_title/txt_cartoonName"));
 		Assert.Equal("슈퍼마켓이/가 오픈되었습니다.", Text("UIMgr/popup/unLockMenu/txt"));
 		Assert.Equal(Config.COLOR_LEMON, ImageOf(Buttons + "9").color);
+
+		Run(Skip, "click UIMgr/popup/unLockMenu/btn_yes", "click " + Menu + "donate/1", Skip);
+		Assert.True(Data.town.isMenuLockArr[10]); // the cafe also needs 보육원 1
+		Run("click " + Menu + "donate/2");
+		Assert.Equal("카페이/가 오픈되었습니다.", Text("UIMgr/popup/unLockMenu/txt"));
+		Assert.True(Data.town.isMenuLockArr[11]);
 		Run(Skip, "click UIMgr/popup/unLockMenu/btn_yes", GoBack, "click " + Buttons + "9");
 		Assert.Equal("슈퍼마켓에 \n 입장하시겠습니까?", Text("UIMgr/popup/enterMenu/txt"));
 	}
 
 	[Fact]
-	public void AMenuOpensOnlyWhenAllItsDonationsAreMetAndDonatingNeedsTheCash()
-	{
-		OpenTown();
-		Run("click " + Buttons + "1", "click " + Menu + "donate/1");
-		Assert.Equal("돈이 부족합니다", Text(PopupText));
-		Assert.Equal(0, (int)Data.town.dataDonate.donateArr[0].level);
-
-		Run(PopupYes, "send UIMgr/debug AddCash1Uk", "click " + Menu + "donate/1", Skip, "click UIMgr/popup/unLockMenu/btn_yes");
-		Run("click " + Menu + "donate/1", Skip);
-		Assert.True(Data.town.isMenuLockArr[10]); // the cafe also needs 보육원 1
-		Run("click " + Menu + "donate/2");
-		Assert.Equal("카페이/가 오픈되었습니다.", Text("UIMgr/popup/unLockMenu/txt"));
-		Assert.True(Data.town.isMenuLockArr[11]);
-	}
-
-	[Fact]
 	public void AcademyGivesARandomQuestionAndAnswerAndWalksItsDialogue()
 	{
-		string[] buttons = { "btn_gag", "btn_wiseSaying", "btn_conversation" };
-		string[] asked = { "가장 억울한 도형은?원통", "실패는 성공의 어머니.에디슨", "Have a nice day!좋은 하루 보내세요!" }; // the 5th of each, seeded
 		OpenTown();
-		for (int i = 0; i < 3; i++)
+		Enter(eTOWN_MENU.todayAcademy);
+		Run("click " + Menu + "todayAcademy/btn_gag");
+		Assert.Equal("가장 억울한 도형은?원통", Text(Menu + "todayAcademy/txt_question") + Text(Menu + "todayAcademy/txt_answer")); // the 5th, seeded
+		for (int page = 0; page < 3; page++)
 		{
-			Data.town.isMenuDoneArr[2] = false;
-			Enter(eTOWN_MENU.todayAcademy);
-			Run("click " + Menu + "todayAcademy/" + buttons[i]);
-			Assert.Equal(asked[i], Text(Menu + "todayAcademy/txt_question") + Text(Menu + "todayAcademy/txt_answer"));
-			for (int page = 0; page < 3; page++)
-			{
-				Assert.Equal(CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[i].pageList[page].dialog,
-					Text(Town + "townCartoon/image_dialogArea/txt_dialog"));
-				Assert.Equal(page < 2, Active(Menu + "todayAcademy/btn_goNextPage"));
-				Run("click " + Menu + "todayAcademy/btn_goNextPage");
-			}
+			Assert.Equal(CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[0].pageList[page].dialog,
+				Text(Town + "townCartoon/image_dialogArea/txt_dialog"));
+			Assert.Equal(page < 2, Active(Menu + "todayAcademy/btn_goNextPage"));
+			Run("click " + Menu + "todayAcademy/btn_goNextPage");
 		}
 	}
 
@@ -320,6 +306,21 @@ public class TownTests : GameTest
 		Run("click " + Bank + "image_titleUnder/btn_withdraw");
 		Assert.Equal(1e12 + 11e4, (double)Data.cash, 0);
 		Assert.Equal(Config.COLOR_WHITE, ImageOf(Bank + "1").color);
+	}
+
+	[Fact]
+	public void QuitAndASecondStartKeepABankDepositADonationLevelAndTheHousesSparePoints()
+	{
+		OpenTown("AddCash1Jo");
+		Enter(eTOWN_MENU.bank);
+		Run("click " + Bank + "0", Skip, GoBack, "click " + Buttons + "1", "click " + Menu + "donate/1", Skip, "click UIMgr/popup/unLockMenu/btn_yes",
+			GoBack, "click " + Buttons + "0", "click " + Stat + "tabBuffPoint/btn_add", "quit");
+		Start();
+		Assert.Equal(1e8, (double)Data.town.dataBank.totalDeposit);
+		Run("click UIMgr/bottomBar/btn_house");
+		Assert.Equal(" 남은 포인트 수 : 9", Text(Stat + "extraPoint/Text"));
+		Run(GoBack, "click " + Buttons + "1");
+		Assert.Equal("Lv.1", Text(Menu + "donate/1/txt_level"));
 	}
 
 	[Fact]

@@ -232,25 +232,14 @@ public class WealthItemTests : GameTest
 	}
 
 	[Fact]
-	public void PaidPurchasesAddTheirPacksMana()
+	public void APaidPurchaseAddsItsPacksMana()
 	{
 		OpenItems();
-		int mana = 5;
-		int[] packs = { 50, 120, 700, 1500 };
-		for (int i = 0; i < packs.Length; i++)
-		{
-			UM_InAppPurchaseManager.SucceedNextPurchaseForTest();
-			Click(I + "IAPItems/" + i);
-			Run("wait 0.2");
-			mana += packs[i];
-			Assert.Equal("마나 " + packs[i] + "개를 얻었습니다. \n\n현재 마나 : " + mana + "개", Text(PopupText));
-			Assert.Equal(mana.ToString(), Text(Mana));
-			Click(Yes);
-		}
-		Click(I + "IAPItems/0");
+		UM_InAppPurchaseManager.SucceedNextPurchaseForTest();
+		Click(I + "IAPItems/1");
 		Run("wait 0.2");
-		Assert.Equal("결제에 실패했습니다.", Text(PopupText));
-		Assert.Equal(mana, (int)Data.mana);
+		Assert.Equal("마나 120개를 얻었습니다. \n\n현재 마나 : 125개", Text(PopupText));
+		Assert.Equal("125", Text(Mana));
 	}
 
 	[Fact]

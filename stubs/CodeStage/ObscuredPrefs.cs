@@ -83,7 +83,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return Read(key, 's') ?? defaultValue;
 		}
 
-		public static bool HasKey(string key) { return PlayerPrefs.HasKey(HiddenKey(key)); }
 		public static void DeleteKey(string key) { PlayerPrefs.DeleteKey(HiddenKey(key)); }
 	}
 }

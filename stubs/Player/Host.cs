@@ -21,7 +21,6 @@ public class Host
 		SceneManager.Register(0, () => new GameObject("GameFrameWork").AddComponent<GameFrameWork>());
 		SceneManager.LoadScene(0);
 		Engine.Step();
-		Flush();
 	}
 
 	// Carries out one command and returns what it printed.
@@ -80,13 +79,17 @@ public class Host
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	// path: text, for each active Text under the path (the whole screen without one).
+	// path: text, for each active Text under the path (the whole screen without one); a path not on screen says so.
 	void Show(string path)
 	{
 		foreach (GameObject root in path == null ? Engine.Roots.ToArray() : new[] { Engine.FindPath(path) })
 		{
 			if (root == null || !root.activeInHierarchy)
+			{
+				if (path != null)
+					output.AppendLine("not on screen: " + path);
 				continue;
+			}
 			foreach (Text text in root.GetComponentsInChildren<Text>())
 				output.AppendLine(PathOf(text.transform) + ": " + text.text.Replace("\n", "\\n"));
 		}

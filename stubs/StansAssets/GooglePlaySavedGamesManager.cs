@@ -1,6 +1,6 @@
 // Stand-in for Stan's Assets' Android Native Google Play saved games, written for this project from the game's
 // callers (CloudAndroid). Snapshots are kept in memory by name (Snapshots); each call answers at once through its
-// event. ShowSavedGamesUI records its title in ShownUI.
+// event. ShowSavedGamesUI prints one line with its title.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,12 +55,6 @@ public class GP_SnapshotConflict
 	public readonly GP_Snapshot Snapshot;
 	public readonly GP_Snapshot ConflictingSnapshot;
 
-	public GP_SnapshotConflict(GP_Snapshot snapshot, GP_Snapshot conflicting)
-	{
-		Snapshot = snapshot;
-		ConflictingSnapshot = conflicting;
-	}
-
 	public void Resolve(GP_Snapshot resolved)
 	{
 		GooglePlaySavedGamesManager.Instance.Snapshots[resolved.meta.Title] = resolved;
@@ -79,7 +73,6 @@ public class GooglePlaySavedGamesManager
 	public static event Action<GP_SnapshotConflict> ActionConflict = delegate { };
 
 	public readonly Dictionary<string, GP_Snapshot> Snapshots = new Dictionary<string, GP_Snapshot>();
-	public readonly List<string> ShownUI = new List<string>();
 
 	public void CreateNewSnapshot(string name, string description, Texture2D image, string data, long totalPlayedTime)
 	{
@@ -102,6 +95,6 @@ public class GooglePlaySavedGamesManager
 
 	public void ShowSavedGamesUI(string title, int maxNumberOfSavedGamesToShow, bool allowAddButton, bool allowDelete)
 	{
-		ShownUI.Add(title);
+		Engine.Log("saved games shown: " + title);
 	}
 }

@@ -39,7 +39,7 @@ namespace UnityEngine
 			Roots.Clear(); updaters.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); Errors.Clear();
 			pendingScene = null; time = 0; frame = 0; inFrame = false; HasQuit = false;
 			EventSystem.current = null;
-			Input.Reset(); Screen.Reset(); Application.Reset(); PlayerPrefs.Forget(); AudioSource.Played.Clear();
+			Input.Reset(); Screen.Reset(); Application.Reset(); PlayerPrefs.Forget();
 		}
 
 		// One frame: Start, Update, coroutines, invokes, end-of-frame coroutines, destruction, scene load; then time moves on.
@@ -288,9 +288,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message + ""); }
-		public static void LogWarning(object message) { Engine.Log("warning: " + message); }
 		public static void LogError(object message) { Engine.Errors.Add(message + ""); }
-		public static void LogException(Exception exception) { Engine.LogException(exception); }
 	}
 }
 

@@ -14,14 +14,11 @@ namespace UnityEngine
 		static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return ReferenceEquals(a, b) || (Dead(a) && Dead(b)); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !Dead(o); }
 		public override bool Equals(object o) { return o == null ? destroyed : ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		// Destruction happens at the end of the current frame (or of the next Engine.Step when called between frames).
 		public static void Destroy(Object obj) { if (!Dead(obj)) Engine.destroyQueue.Add(obj); }
-		public static void DontDestroyOnLoad(Object obj) { }
 	}
 
 	public sealed class GameObject : Object
@@ -30,7 +27,6 @@ namespace UnityEngine
 		internal bool selfActive = true;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -86,8 +82,7 @@ namespace UnityEngine
 				.SelectMany(go => go.comps).OfType<T>().ToArray();
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName)
 		{
 			bool received = false;
 			foreach (var c in comps.ToArray())
@@ -95,24 +90,10 @@ namespace UnityEngine
 				var m = c is MonoBehaviour && !c.destroyed ? Engine.Method(c.GetType(), methodName) : null;
 				if (m == null) continue;
 				received = true;
-				Engine.Call(c, m, m.GetParameters().Length == 0 ? null : new[] { value });
+				Engine.Call(c, m, null);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-		}
-
-		// Finds an active object by root name then path ("UIMgr/sceneMain"), or by name anywhere; makes nothing.
-		public static GameObject Find(string name)
-		{
-			var parts = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length == 0) return null;
-			foreach (var go in Engine.Roots.Concat(Engine.AllObjects()))
-			{
-				if (go.name != parts[0]) continue;
-				var hit = Engine.Walk(go, parts, 1);
-				if (hit != null && hit.activeInHierarchy) return hit;
-			}
-			return null;
 		}
 	}
 
@@ -124,59 +105,42 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
-		public Vector3 position
-		{
-			get { return parentT == null ? localPosition : parentT.position + localPosition; }
-			set { localPosition = parentT == null ? value : value - parentT.position; }
-		}
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public int childCount { get { return children.Count; } }
+		public Vector3 position { get { return parentT == null ? localPosition : parentT.position + localPosition; } }
+		public Transform parent { get { return parentT; } }
 
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		// A new object (a root, with no behaviours yet) goes under p.
+		void SetParent(Transform p)
 		{
-			if (ReferenceEquals(p, parentT)) return;
-			var world = position;
-			bool before = gameObject.activeInHierarchy;
-			if (parentT != null) parentT.children.Remove(this); else Engine.Roots.Remove(gameObject);
+			Engine.Roots.Remove(gameObject);
 			parentT = p;
-			if (p != null) p.children.Add(this); else Engine.Roots.Add(gameObject);
-			if (worldPositionStays) position = world;
-			if (gameObject.activeInHierarchy != before) Engine.Refresh(gameObject);
+			p.children.Add(this);
 		}
 
 		// No scene exists: a missing child along the path is made (empty, active) under its parent.
-		public Transform Find(string path)
+		public Transform FindChild(string path)
 		{
 			var t = this;
 			foreach (var part in path.Split('/'))
 			{
 				if (part.Length == 0) continue;
 				var next = t.children.FirstOrDefault(c => c.name == part);
-				if (next == null) { next = new GameObject(part).transform; next.SetParent(t, false); }
+				if (next == null) { next = new GameObject(part).transform; next.SetParent(t); }
 				t = next;
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		// Missing children up to index are made, named by their index.
 		public Transform GetChild(int index)
 		{
-			while (children.Count <= index) new GameObject(children.Count.ToString()).transform.SetParent(this, false);
+			while (children.Count <= index) new GameObject(children.Count.ToString()).transform.SetParent(this);
 			return children[index];
 		}
 

@@ -13,7 +13,6 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; }
 	}
@@ -60,11 +59,7 @@ namespace UnityEngine
 		static void Set(string key, object value) { Data[key] = value; dirty = true; }
 		static object Get(string key) { object v; return Data.TryGetValue(key, out v) ? v : null; }
 
-		public static void SetInt(string key, int value) { Set(key, (long)value); }
-		public static void SetFloat(string key, float value) { Set(key, (double)value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static int GetInt(string key, int defaultValue = 0) { var v = Get(key); return v is long ? (int)(long)v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { var v = Get(key); return v is double ? (float)(double)v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Get(key) as string ?? defaultValue; }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
@@ -130,7 +125,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static readonly List<string> OpenedUrls = new List<string>();
 		// The folder named by the environment variable BEGGAR_DATA (default: ./data), made if missing.
 		public static string persistentDataPath
 		{
@@ -142,7 +136,7 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static void OpenURL(string url) { OpenedUrls.Add(url); Engine.Log("OpenURL: " + url); }
+		public static void OpenURL(string url) { Engine.Log("OpenURL: " + url); }
 		public static void Quit()
 		{
 			if (Engine.HasQuit) return;
@@ -154,7 +148,6 @@ namespace UnityEngine
 		{
 			platform = RuntimePlatform.Android;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			OpenedUrls.Clear();
 		}
 	}
 
@@ -165,13 +158,12 @@ namespace UnityEngine
 		internal static void Reset() { width = 1080; height = 1920; dpi = 320f; }
 	}
 
-	// The sound device is a stand-in: what would be heard is recorded in Played (clip names).
+	// The sound device is a stand-in: what would be heard prints one line, "sound: <clip name>".
 	public class AudioSource : Behaviour
 	{
-		public static readonly List<string> Played = new List<string>();
 		public AudioClip clip;
 		public bool loop, mute;
-		void Sound(AudioClip c) { if (c != null && !mute && isActiveAndEnabled) Played.Add(c.name); }
+		void Sound(AudioClip c) { if (c != null && !mute && isActiveAndEnabled) Engine.Log("sound: " + c.name); }
 		public void Play() { Sound(clip); }
 		public void Stop() { }
 		public void PlayOneShot(AudioClip c) { Sound(c); }

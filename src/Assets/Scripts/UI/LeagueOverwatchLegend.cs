@@ -45,7 +45,8 @@ public class LeagueOverwatchLegend : MonoBehaviour
 
     void SetText()
     {
-        int remain = (int)System.Math.Ceiling(System.Math.Max(0f, endTime - Time.time));
+        // 남은 초는 float 오차(10.000002초)를 버리고 센다.
+        int remain = (int)System.Math.Ceiling(System.Math.Round(System.Math.Max(0f, endTime - Time.time), 3));
         txt_clickCount.text = "클릭 : " + clickCount + "번";
         txt_time.text = "남은 시간 : " + remain + "초";
     }
@@ -58,13 +59,7 @@ public class LeagueOverwatchLegend : MonoBehaviour
         endTime = Time.time;
         SetText();
 
-        string comment;
-        if (clickCount >= 80) comment = "전설의 손가락!";
-        else if (clickCount >= 50) comment = "프로게이머 수준인데?";
-        else if (clickCount >= 20) comment = "제법인걸?";
-        else comment = "손가락이 굳었나...";
-
         txt_result.gameObject.SetActive(true);
-        txt_result.text = "<size=50>" + clickCount + "번 클릭!</size>\n" + comment;
+        txt_result.text = "<size=50>" + clickCount + "번 클릭!</size>";
     }
 }

@@ -35,9 +35,6 @@ public class DataBank : BaseData
 	// GameMgr.Execute 에서 1초마다 부른다.
 	public void AddInterest ()
 	{
-		if (totalDeposit <= 0)
-			return;
-
 		interestRate += totalDeposit * INTEREST_PER_SECOND;
 
 		if (bankMenu.activeSelf)

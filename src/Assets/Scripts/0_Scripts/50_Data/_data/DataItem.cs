@@ -5,14 +5,6 @@ public class DataItem : BaseData
 	public bool isGoFacebook;
 	public bool isInviteFriends;
 
-	public override void Assign ()
-	{
-	}
-
-	public override void Init ()
-	{
-	}
-
 	public override void Load ()
 	{
 		isGoFacebook = LoadBool ("isGoFacebook", false);

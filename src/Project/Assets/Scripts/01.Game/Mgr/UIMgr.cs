@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
+using System.Collections.Generic;
 
 public class UIMgr : Singleton<UIMgr>
 {
@@ -12,6 +13,8 @@ public class UIMgr : Singleton<UIMgr>
 
 	public eMENU_STATE menuState;
 	public eMENU_STATE prevMenuState;
+	// 겹쳐 연 화면(카드 위 카툰, 옵션 위 팝업)을 닫으면 그 아래 화면으로: 이전 상태들을 쌓아 둔다.
+	Stack<eMENU_STATE> prevMenuStateStack = new Stack<eMENU_STATE>();
 
 	// 상단바.
 	Text txt_cash;
@@ -44,6 +47,8 @@ public class UIMgr : Singleton<UIMgr>
 		Transform gameScreenParent = sceneMain.transform.FindChild("gameScreenParent");
 		sceneMain.fever = gameScreenParent.FindChild("feverParent").GetComponent<Fever>();
 		sceneMain.fever.transform.FindChild("feverEffect").GetComponent<Text>().text = "X 1.2";
+		foreach (eITEM_BUFF buff in Enum.GetValues(typeof(eITEM_BUFF)))
+			Inactive(gameScreenParent.FindChild("buffBarParent"), buff);
 		sceneMain.manaSprite = Resources.Load<Sprite>("mana");
 		sceneMain.albaIconArr = Sprites("alba_", DataMgr.Instance.main.dataAlba.ALBA_MAX_NUM);
 		sceneMain.buttonSpriteArr = Sprites("button_", 2);
@@ -64,13 +69,16 @@ public class UIMgr : Singleton<UIMgr>
 
 		GameObject wealthMenu = Inactive(menuParent, eMENU.wealth);
 		wealthMenu.transform.GetChild((int)eWEALTH.main).name = "main";
+		string[] wealthTitleArr = { "수집품", "부동산", "건축물" };
+		for (int i = 0; i < wealthTitleArr.Length; i++)
+			wealthMenu.transform.GetChild((int)eWEALTH.main).FindChild("scrollMenu").GetChild(i).GetComponent<Text>().text = wealthTitleArr[i];
 		SceneMain_Wealth wealth = wealthMenu.AddComponent<SceneMain_Wealth>();
 		wealth.btn_goMain = wealthMenu.transform.FindChild("topBar").FindChild("btn_goMain").GetComponent<Button>();
 		wealth.btn_back = wealthMenu.transform.FindChild("topBar").FindChild("btn_back").GetComponent<Button>();
 		wealth.wealthSpriteArr = Sprites("wealth_", DataMgr.Instance.main.dataWealth.WEALTH_TPYE_NUM * DataMgr.Instance.main.dataWealth.WEALTH_MAX_NUM);
 
 		GameObject itemMenu = Inactive(menuParent, eMENU.item);
-		itemMenu.AddComponent<SceneMain_Item>().txt_mana = itemMenu.transform.FindChild("txt_mana").GetComponent<Text>();
+		itemMenu.AddComponent<SceneMain_Item>().txt_mana = txt_mana;
 		Inactive(menuParent, eMENU.town);
 	}
 
@@ -166,9 +174,6 @@ public class UIMgr : Singleton<UIMgr>
 		SoundMgr.Instance.PlayBg(eBG_SOUND.main);
 		sceneMain.gameObject.SetActive(true);
 	}
-
-	// 겹쳐 연 화면(카드 위 카툰, 옵션 위 팝업)을 닫으면 그 아래 화면으로: 이전 상태들을 쌓아 둔다.
-	System.Collections.Generic.Stack<eMENU_STATE> prevMenuStateStack = new System.Collections.Generic.Stack<eMENU_STATE>();
 
 	public void ChangeMenuState (eMENU_STATE _menuState) {
 		if (menuState == _menuState)
