@@ -68,10 +68,11 @@ public class UIMgr : Singleton<UIMgr>
 		Inactive(menuParent, eMENU.alba).AddComponent<SceneMain_Alba>();
 
 		GameObject wealthMenu = Inactive(menuParent, eMENU.wealth);
-		wealthMenu.transform.GetChild((int)eWEALTH.main).name = "main";
+		Transform wealthMain = wealthMenu.transform.GetChild((int)eWEALTH.main);
+		wealthMain.name = "main";
 		string[] wealthTitleArr = { "수집품", "부동산", "건축물" };
 		for (int i = 0; i < wealthTitleArr.Length; i++)
-			wealthMenu.transform.GetChild((int)eWEALTH.main).FindChild("scrollMenu").GetChild(i).GetComponent<Text>().text = wealthTitleArr[i];
+			wealthMain.FindChild("scrollMenu").GetChild(i).GetComponent<Text>().text = wealthTitleArr[i];
 		SceneMain_Wealth wealth = wealthMenu.AddComponent<SceneMain_Wealth>();
 		wealth.btn_goMain = wealthMenu.transform.FindChild("topBar").FindChild("btn_goMain").GetComponent<Button>();
 		wealth.btn_back = wealthMenu.transform.FindChild("topBar").FindChild("btn_back").GetComponent<Button>();
