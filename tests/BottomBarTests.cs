@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -65,11 +66,15 @@ public class BottomBarTests : GameTest
 		Assert.Equal("효과음 ON", Text(Opt + "btn_effectSound"));
 		Assert.Equal(new[] { "effect_click" }, Printed(output, "sound"));
 
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = KoreanDates(); // saved on a phone set to Korean, loaded on one set otherwise
 		Assert.Equal(new[] { "score new leaderboard1 100000000" }, GameService(Run("click " + Opt + "btn_cloudSave")));
 		Assert.True(AccountMgr.Instance.isConnected);
 		Assert.Equal("클라우드 저장됨", Text(PopupText));
 		Assert.Matches(@"^마지막 저장 : .+\d$", Text(Opt + "txt_cloud"));
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Run("click UIMgr/popup/defaultPopup/btn_yes", Debug + "AddCash1Jo", "click " + Opt + "btn_cloudLoad");
+		CultureInfo.CurrentCulture = before;
 		Assert.Equal("1억원", Text("UIMgr/topBar/txt_cash"));
 		Assert.False(Active("UIMgr/option"));
 		Assert.False(Active("UIMgr/popupCartoon"));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -62,6 +63,17 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static DataMgr Data { get { return DataMgr.Instance; } }
+
+	// Dates as a phone set to Korean writes them ("2026. 12. 11. 오후 8:47:56"), made here: the machine may lack culture data.
+	protected static CultureInfo KoreanDates()
+	{
+		CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		culture.DateTimeFormat.ShortDatePattern = "yyyy. MM. dd.";
+		culture.DateTimeFormat.LongTimePattern = "tt h:mm:ss";
+		culture.DateTimeFormat.PMDesignator = "오후";
+		culture.DateTimeFormat.AMDesignator = "오전";
+		return culture;
+	}
 
 	public void Dispose()
 	{

@@ -1,3 +1,4 @@
+using System.Globalization;
 using CodeStage.AntiCheat.Detectors;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -31,10 +32,15 @@ public class StartTests : GameTest
 	public void QuitSavesAndSecondStartContinuesWithoutIntro()
 	{
 		SkipIntro();
-		Run("send UIMgr/debug AddCash1Jo", "send UIMgr/debug AddMana100", "quit");
+		Run("send UIMgr/debug AddCash1Jo", "send UIMgr/debug AddMana100");
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = KoreanDates(); // saved on a phone set to Korean, loaded on one set otherwise
+		Run("quit");
 		Assert.True(host.HasQuit);
 
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Start();
+		CultureInfo.CurrentCulture = before;
 		Assert.Equal("1조원", Text("UIMgr/topBar/txt_cash"));
 		Assert.Equal("105", Text("UIMgr/topBar/txt_mana"));
 		Assert.False(Active("UIMgr/popupCartoon"));

@@ -225,7 +225,7 @@ public class TownTests : GameTest
 	}
 
 	[Fact]
-	public void LotteryTicketSellsOutUntilSundayWhoseCheckPaysThePrizeAndMondaySellsAgain()
+	public void LotteryTicketSellsOutUntilSundayWhoseCheckPaysThePrizeOnceAndMondaySellsAgain()
 	{
 		OpenTown("AddCash1Uk");
 		Run("send UIMgr/debug AddMana100");
@@ -246,6 +246,7 @@ public class TownTests : GameTest
 		Assert.Contains("3등에 당첨되었습니다.\n상금: <color=yellow>499만9500원</color>", Text(PopupText));
 		Run(PopupYes);
 		Assert.Equal(99990000 * 1.05, (double)Data.cash, 3);
+		Assert.False(Data.town.dataTodayLottery.isSoldOut); // checked: no second check on a later Sunday
 
 		NextDay();
 		Enter(eTOWN_MENU.todayLottery);

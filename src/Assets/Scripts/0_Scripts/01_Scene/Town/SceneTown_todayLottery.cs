@@ -59,6 +59,7 @@ public class SceneTown_TodayLottery : BaseUI
 			DataMgr.Instance.ads.ShowAd();
 		});
 		btn_checkLottery.onClick.AddListener(() => {
+			DataMgr.Instance.town.dataTodayLottery.isSoldOut = false;
 			CheckLottery(true);
 			SetCartoon();
 		});

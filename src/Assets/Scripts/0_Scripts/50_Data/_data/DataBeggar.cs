@@ -1,6 +1,7 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
+using System.Globalization;
 
 public class DataBeggar : BaseData
 {
@@ -32,7 +33,7 @@ public class DataBeggar : BaseData
 		for (int i = 0; i < SKILL_MAX_NUM; i++)
 		{
 			skillLevel [i] = LoadInt ("skillLevel" + i);
-			skillStartCoolTime[i] = DateTime.Parse(LoadString("skillStartCoolTime" + i, DateTime.Now.AddSeconds(-1800).ToString()));
+			skillStartCoolTime[i] = DateTime.Parse(LoadString("skillStartCoolTime" + i, DateTime.Now.AddSeconds(-1800).ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -44,7 +45,7 @@ public class DataBeggar : BaseData
 		for (int i = 0; i < SKILL_MAX_NUM; i++)
 		{
 			SaveInt ("skillLevel" + i, skillLevel [i]);
-			SaveString ("skillStartCoolTime" + i, skillStartCoolTime[i].ToString());
+			SaveString ("skillStartCoolTime" + i, skillStartCoolTime[i].ToString(CultureInfo.InvariantCulture));
 		}
 	}
 }

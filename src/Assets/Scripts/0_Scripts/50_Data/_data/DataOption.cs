@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class DataOption : BaseData
 {
@@ -24,7 +25,7 @@ public class DataOption : BaseData
 		bgSoundOn = LoadBool ("bgSoundOn", bgSoundOn);
 		effectSoundOn = LoadBool ("effectSoundOn", effectSoundOn);
 
-		endTime = DateTime.Parse(LoadString("endTime",DateTime.Now.ToString()));
+		endTime = DateTime.Parse(LoadString("endTime",DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		remainTime = TimeSpan.FromSeconds((DateTime.Now - endTime).TotalSeconds);
 		remainTimeValue = remainTime.TotalSeconds;
 	}
@@ -34,7 +35,7 @@ public class DataOption : BaseData
 		SaveBool ("bgSoundOn", bgSoundOn);
 		SaveBool ("effectSoundOn", effectSoundOn);
 
-		SaveString("endTime",DateTime.Now.ToString());
+		SaveString("endTime",DateTime.Now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public double GetRemainValue()

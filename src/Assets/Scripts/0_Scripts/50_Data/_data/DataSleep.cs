@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class DataSleep : BaseData
 {
@@ -8,12 +9,12 @@ public class DataSleep : BaseData
 	public override void Load ()
 	{
 		isSleep = LoadBool ("isSleep", false);
-		startSleepTime = DateTime.Parse (LoadString ("startSleepTime", DateTime.Now.ToString ()));
+		startSleepTime = DateTime.Parse (LoadString ("startSleepTime", DateTime.Now.ToString (CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 	}
 
 	public override void Save ()
 	{
 		SaveBool ("isSleep", isSleep);
-		SaveString ("startSleepTime", startSleepTime.ToString ());
+		SaveString ("startSleepTime", startSleepTime.ToString (CultureInfo.InvariantCulture));
 	}
 }

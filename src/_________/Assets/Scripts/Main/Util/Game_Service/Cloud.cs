@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 
 public class Cloud
@@ -311,7 +312,7 @@ public class CloudParser
         #endregion
 
         //수면
-        cloudParser.startSleepTime = DataMgr.Instance.town.dataSleep.startSleepTime.ToString();
+        cloudParser.startSleepTime = DataMgr.Instance.town.dataSleep.startSleepTime.ToString(CultureInfo.InvariantCulture);
 
         #region 스킬
 
@@ -319,7 +320,7 @@ public class CloudParser
         for (int i = 0; i < DataMgr.Instance.main.dataBeggar.skillLevel.Length; i++)
         {
             cloudParser.skillLevel.Add(DataMgr.Instance.main.dataBeggar.skillLevel[i]);
-            cloudParser.skillStartCoolTime.Add(DataMgr.Instance.main.dataBeggar.skillStartCoolTime[i].ToString());
+            cloudParser.skillStartCoolTime.Add(DataMgr.Instance.main.dataBeggar.skillStartCoolTime[i].ToString(CultureInfo.InvariantCulture));
         }
         #endregion
 
@@ -468,14 +469,14 @@ public class CloudParser
         #endregion
 
         //수면
-        DataMgr.Instance.town.dataSleep.startSleepTime = DateTime.Parse(cloudParser.startSleepTime);
+        DataMgr.Instance.town.dataSleep.startSleepTime = DateTime.Parse(cloudParser.startSleepTime, CultureInfo.InvariantCulture);
 
         #region 스킬
 
         for (int i = 0; i < cloudParser.skillLevel.Count; i++)
         {
             DataMgr.Instance.main.dataBeggar.skillLevel[i] = cloudParser.skillLevel[i];
-            DataMgr.Instance.main.dataBeggar.skillStartCoolTime[i] = DateTime.Parse(cloudParser.skillStartCoolTime[i]);
+            DataMgr.Instance.main.dataBeggar.skillStartCoolTime[i] = DateTime.Parse(cloudParser.skillStartCoolTime[i], CultureInfo.InvariantCulture);
         }
         #endregion
 
