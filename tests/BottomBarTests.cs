@@ -184,6 +184,11 @@ public class BottomBarTests : GameTest
 		Run("click " + Opt + "btn_close", "tap");
 		Assert.Equal(eMENU_STATE.main, UIMgr.Instance.menuState);
 		Assert.Equal(1, (double)Data.cash);
+
+		Application.platform = RuntimePlatform.IPhonePlayer; // an iPhone's fetch finds no save: nothing is loaded
+		AccountMgr.Instance.Cloud = new Cloud();
+		Run("click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_cloudLoad");
+		Assert.Equal(1, (double)Data.cash);
 	}
 
 	[Fact]

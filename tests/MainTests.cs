@@ -261,7 +261,7 @@ public class MainTests : GameTest
 		Click(Pos);
 		Assert.True(Active(Pos + "/panel"));
 		Click(Menu + "main/btn_main_Beggar");
-		Run("tap 3", "drag " + G + "beggar 300 400", "drag " + G + "kids 100 100");
+		Run("tap 3", "drag " + G + "beggar 840 1360", "drag " + G + "kids 640 1060"); // screen points; the screen's centre is (540, 960)
 		Assert.Equal(0, CashNow);
 		Click(GoMain);
 		Click(Pos + "/panel/btn_complete");
@@ -272,7 +272,7 @@ public class MainTests : GameTest
 
 		HireFirstAlba();
 		Click(Pos);
-		Run("drag " + G + "albaParent/0 200 200", "quit");
+		Run("drag " + G + "albaParent/0 740 1160", "quit");
 		Start();
 		Assert.Equal(new Vector2(300, 400), At(G + "beggar"));
 		Assert.Equal(new Vector2(100, 100), At(G + "kids"));

@@ -1,6 +1,6 @@
 // Stand-in for Stan's Assets' iOS Native GameKit saved games, written for this project from the game's callers
 // (CloudiOS). Saves are kept in memory by name (Saves); each call answers at once through its event. A fetch
-// succeeds when there is at least one save.
+// succeeds with every save (an empty list when nothing was saved).
 using System;
 using System.Collections.Generic;
 
@@ -47,13 +47,12 @@ public class GK_SaveRemoveResult
 
 public class GK_FetchResult
 {
-	public readonly bool IsSucceeded;
+	public readonly bool IsSucceeded = true;
 	public readonly List<GK_SavedGame> SavedGames;
 
 	public GK_FetchResult(List<GK_SavedGame> savedGames)
 	{
 		SavedGames = savedGames;
-		IsSucceeded = savedGames.Count > 0;
 	}
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for Stan's Assets' Ultimate Mobile game service (sign-in, achievements, leaderboards), written for this
-// project from the game's callers. Connect signs in at once. While signed in, each screen shown, score submitted and
+// project from the game's callers. Connect signs in on the next frame, as a phone answers later, and announces it. While signed in, each screen shown, score submitted and
 // achievement unlocked prints one line ("game service: …"); signed out, it is dropped.
+using System;
 using UnityEngine;
 
 public enum UM_ConnectionState
@@ -14,11 +15,16 @@ public class UM_GameServiceManager
 	static UM_GameServiceManager instance;
 	public static UM_GameServiceManager Instance { get { return instance ?? (instance = new UM_GameServiceManager()); } }
 
+	public static event Action<UM_ConnectionState> OnConnectionStateChanged = delegate { };
+
 	public UM_ConnectionState ConnectionSate { get; private set; } = UM_ConnectionState.DISCONNECTED;
 
 	public void Connect()
 	{
-		ConnectionSate = UM_ConnectionState.CONNECTED;
+		UM_InAppPurchaseManager.Later(() => {
+			ConnectionSate = UM_ConnectionState.CONNECTED;
+			OnConnectionStateChanged(ConnectionSate);
+		});
 	}
 
 	public void Disconnect()

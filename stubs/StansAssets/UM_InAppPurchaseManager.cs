@@ -1,7 +1,8 @@
 // Stand-in for Stan's Assets' Ultimate Mobile billing, written for this project from the game's callers (IAP).
 // Connect always connects; every purchase answers unpaid (isSuccess false) unless a test has called
 // UM_InAppPurchaseManager.SucceedNextPurchaseForTest() just before, which makes only the next one paid.
-// As in the real asset the answers come later: each is raised on the next frame (IAP shows its popup after the call).
+// As in the real asset the answers come later: each is raised on the next frame (IAP shows its popup after the call);
+// the game service's sign-in answers the same way (Later).
 // Every product asked for is recorded in Purchases.
 using System;
 using System.Collections.Generic;
@@ -62,7 +63,7 @@ public class UM_InAppPurchaseManager
 		Later(() => OnPurchaseFinished(new UM_PurchaseResult(paid, new UM_InAppProduct(productId))));
 	}
 
-	static void Later(Action action)
+	internal static void Later(Action action)
 	{
 		pending.Enqueue(action);
 		if (relay == null)

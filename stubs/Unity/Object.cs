@@ -17,6 +17,12 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o == null ? destroyed : ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
+		// The first component of type T on an active object, or null.
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return Engine.Roots.ToArray().SelectMany(root => root.GetComponentsInChildren<T>()).FirstOrDefault();
+		}
+
 		// Destruction happens at the end of the current frame (or of the next Engine.Step when called between frames).
 		public static void Destroy(Object obj) { if (!Dead(obj)) Engine.destroyQueue.Add(obj); }
 	}
@@ -114,6 +120,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 position { get { return parentT == null ? localPosition : parentT.position + localPosition; } }
 		public Transform parent { get { return parentT; } }
+		public Vector3 InverseTransformPoint(Vector3 point) { Vector3 p = position; return new Vector3(point.x - p.x, point.y - p.y, point.z - p.z); }
 
 		// A new object (a root, with no behaviours yet) goes under p.
 		void SetParent(Transform p)

@@ -10,7 +10,7 @@ public class Character : MonoBehaviour, IDragHandler
     {
         if (UIMgr.Instance.bottomBar.changePos.active)
         {
-            SetPosition(eventData.position);
+            SetPosition(transform.parent.InverseTransformPoint(eventData.position));
         }
     }
 

@@ -19,14 +19,21 @@ public class AccountMgr : Singleton<AccountMgr>
 		leaderBoard = new LeaderBoard(this);
 	}
 
-	// 로그인 후 업적, 리더보드를 보내고 할 일을 한다.
+	// 로그인 후 업적, 리더보드를 보내고 할 일을 한다. 로그인은 나중에 끝나므로 연결되면 다시 부른다.
 	public void LoginWithAction (Action _action) {
-		if (!isConnected)
+		if (!isConnected) {
+			Action<UM_ConnectionState> onConnected = null;
+			onConnected = state => {
+				UM_GameServiceManager.OnConnectionStateChanged -= onConnected;
+				if (state == UM_ConnectionState.CONNECTED)
+					LoginWithAction(_action);
+			};
+			UM_GameServiceManager.OnConnectionStateChanged += onConnected;
 			UM_GameServiceManager.Instance.Connect();
-		if (isConnected) {
-			achievement.Send();
-			leaderBoard.Send();
-			_action();
+			return;
 		}
+		achievement.Send();
+		leaderBoard.Send();
+		_action();
 	}
 }

@@ -8,6 +8,8 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	public static T Instance {
 		get {
 			if (instance == null)
+				instance = FindObjectOfType<T>();
+			if (instance == null)
 				instance = new GameObject(typeof(T).Name).AddComponent<T>();
 			return instance;
 		}

@@ -24,6 +24,7 @@ public class UIMgr : Singleton<UIMgr>
 
 	// 씬 파일 대신: 찾기로 알 수 없는 컴포넌트, 인덱스와 이름으로 찾는 자식, 인스펙터 값.
 	void Awake () {
+		transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f); // 캔버스의 중심은 화면의 중심.
 		Transform topBar = transform.FindChild("topBar");
 		txt_cash = topBar.FindChild("txt_cash").GetComponent<Text>();
 		txt_mana = topBar.FindChild("txt_mana").GetComponent<Text>();

@@ -41,6 +41,7 @@ public class CloudiOS : ICloud
 
     void OnSaved(GK_SaveResult res)
     {
+        ISN_GameSaves.ActionGameSaved -= OnSaved;
         if (res.IsSucceeded)
         {
             AccountMgr.Instance.Cloud.OnSaved();
@@ -53,8 +54,9 @@ public class CloudiOS : ICloud
 
     void OnFetched(GK_FetchResult res)
     {
+        ISN_GameSaves.ActionSavesFetched -= OnFetched;
 
-        if (res.IsSucceeded)
+        if (res.IsSucceeded && res.SavedGames.Count > 0)
         {
             res.SavedGames[0].ActionDataLoaded += OnLoaded;
             res.SavedGames[0].LoadData();
@@ -68,6 +70,7 @@ public class CloudiOS : ICloud
 
     void OnLoaded(GK_SaveDataLoaded res)
     {
+        res.SavedGame.ActionDataLoaded -= OnLoaded;
         if (res.IsSucceeded)
         {
             AccountMgr.Instance.Cloud.GetParsedData(Encoding.UTF8.GetString(res.SavedGame.Data));
@@ -80,6 +83,7 @@ public class CloudiOS : ICloud
 
     void OnRemoved(GK_SaveRemoveResult res)
     {
+        ISN_GameSaves.ActionSaveRemoved -= OnRemoved;
         if (res.IsSucceeded)
         {
 
