@@ -183,6 +183,7 @@ public class SceneTown_Cafe : BaseUI
                     page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[10].pageList[dialogIndex];
 
                     DataMgr.Instance.town.cafeRepeatNum = 0;
+                    SetText();
 
                     SetActiveCoupon(true);
                     CartoonMgr.Instance.townCartoon.SetCartoonToTown(page);
@@ -194,7 +195,7 @@ public class SceneTown_Cafe : BaseUI
 
     public bool AddCafeRepeatNum()
     {
-        if (DataMgr.Instance.cash > 10000d)
+        if (DataMgr.Instance.cash >= 10000d)
         {
             DataMgr.Instance.cash -= 10000d;
             return true;

@@ -126,7 +126,7 @@ public class SceneTown_Fortune : BaseUI
 
     public void PurchaseFortune()
     {
-        if (DataMgr.Instance.cash > 50000d)
+        if (DataMgr.Instance.cash >= 50000d)
         {
             DataMgr.Instance.SubtractCash(50000d);
             randNum = Random.Range(0, fortuneData.elementList.Count);
@@ -141,7 +141,7 @@ public class SceneTown_Fortune : BaseUI
 
     public void ChoiceMenu()
     {
-        if (DataMgr.Instance.cash > 100d)
+        if (DataMgr.Instance.cash >= 100d)
         {
             DataMgr.Instance.SubtractCash(100d);
             randNum = Random.Range(0, menuData.elementList.Count);

@@ -147,7 +147,7 @@ public class SceneTown_Hospital : BaseUI
 
     void onClickHospital1()
     {
-        if (DataMgr.Instance.cash > costHospital1)
+        if (DataMgr.Instance.cash >= costHospital1)
         {
             DataMgr.Instance.SubtractCash(costHospital1);
             SetCartoon();
@@ -160,7 +160,7 @@ public class SceneTown_Hospital : BaseUI
 
     void onClickHospital2()
     {
-        if (DataMgr.Instance.cash > costHospital2)
+        if (DataMgr.Instance.cash >= costHospital2)
         {
             DataMgr.Instance.SubtractCash(costHospital2);
             SetCartoon();
@@ -173,7 +173,7 @@ public class SceneTown_Hospital : BaseUI
 
     void onClickHospital3()
     {
-        if (DataMgr.Instance.cash > costHospital3)
+        if (DataMgr.Instance.cash >= costHospital3)
         {
             DataMgr.Instance.SubtractCash(costHospital3);
             SetCartoon();

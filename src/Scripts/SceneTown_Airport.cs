@@ -85,7 +85,7 @@ public class SceneTown_Airport : BaseUI {
 	}
 
 	public void GoTravel() {
-		if( DataMgr.Instance.cash > this.travelCost ) {
+		if( DataMgr.Instance.cash >= this.travelCost ) {
 			DataMgr.Instance.SubtractCash(this.travelCost);
 			UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.airport], "비행기를 타고 여행지로 이동중입니다.");
 

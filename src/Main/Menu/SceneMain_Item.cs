@@ -8,6 +8,7 @@ public class SceneMain_Item : BaseUI
     public GameObject btn_rateThisApp;
     public GameObject[] btn_IAPItemArr;
     public Button btn_showAds;
+    double inviteReward;
     
     private void OnEnable()
     {
@@ -214,7 +215,8 @@ public class SceneMain_Item : BaseUI
             DataMgr.Instance.main.dataItem.isInviteFriends = true;
             btn_manaItemArr[2].transform.FindChild("buyAfter").gameObject.SetActive(true);
 
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneMain.manaSprite, ConvertUnit.SetUnitForCash((double) DataMgr.Instance.cash * 0.5 ) + "를 얻었습니다.");
+            inviteReward = (double) DataMgr.Instance.cash * 0.5;
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneMain.manaSprite, ConvertUnit.SetUnitForCash(inviteReward) + "를 얻었습니다.");
 
             Popup.OnTouchYes += GiveCashReward;
         }
@@ -223,7 +225,7 @@ public class SceneMain_Item : BaseUI
     void GiveCashReward()
     {
         Popup.OnTouchYes -= GiveCashReward;
-        DataMgr.Instance.AddCash((double)DataMgr.Instance.cash * 0.5 );
+        DataMgr.Instance.AddCash(inviteReward);
     }
 
     public void GoFacebook()

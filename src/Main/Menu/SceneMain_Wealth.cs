@@ -155,9 +155,9 @@ public class SceneMain_Wealth : BaseUI
 
     public void ChangeMenu(eWEALTH menu)
     {
-        CheckButton();
-
         currnetWealthMenu = menu;
+
+        CheckButton();
 
         for (int i = 0; i < wealthMenuArr.Length; i++)
         {

@@ -10,6 +10,7 @@ public class SceneTown_Sleep : BaseUI
     public Button btn_wakeUpWithMana;
     public readonly double SLEEP_TIME_SECONDS = 180;
     public TimeSpan remainSleepTime;
+    IEnumerator sleepCoroutine;
 
     void OnEnable()
     {
@@ -55,7 +56,7 @@ public class SceneTown_Sleep : BaseUI
 
         if (DataMgr.Instance.town.dataSleep.isSleep == true)
         {
-            DataMgr.Instance.StartCoroutine(DecreaseSleepTime());
+            DataMgr.Instance.StartCoroutine(sleepCoroutine = DecreaseSleepTime());
         }
     }
 
@@ -79,7 +80,7 @@ public class SceneTown_Sleep : BaseUI
 
         UIMgr.Instance.sceneTown.ChangeTitleIconSetSleep(true);
 
-        DataMgr.Instance.StartCoroutine(DecreaseSleepTime());
+        DataMgr.Instance.StartCoroutine(sleepCoroutine = DecreaseSleepTime());
     }
 
     public void WakeUp()
@@ -104,7 +105,7 @@ public class SceneTown_Sleep : BaseUI
 
         InputMgr.Instance.blockInput = UIMgr.Instance.sceneTown.gameObject.activeSelf;
 
-        DataMgr.Instance.StopCoroutine(DecreaseSleepTime());
+        DataMgr.Instance.StopCoroutine(sleepCoroutine);
     }
 
     public void WakeUpWithMana()

@@ -106,7 +106,7 @@ public class SceneTown_SuperMarket : BaseUI
     private void BuyFood(int _index)
     {
 
-        if (DataMgr.Instance.cash > costFoodArr[_index])
+        if (DataMgr.Instance.cash >= costFoodArr[_index])
         {
             DataMgr.Instance.SubtractCash(costFoodArr[_index]);
 

@@ -122,7 +122,7 @@ public class SceneTown_Theater : BaseUI
 
     private void ShowMovie()
     {
-        if (DataMgr.Instance.cash > costMovie)
+        if (DataMgr.Instance.cash >= costMovie)
         {
             DataMgr.Instance.SubtractCash(costMovie);
             SetCartoon();

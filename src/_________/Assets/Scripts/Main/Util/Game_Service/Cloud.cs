@@ -547,6 +547,7 @@ public class CloudAndroid : ICloud
 
         string currentSaveName = "SAVEGAME";
         string description = DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
+        GooglePlaySavedGamesManager.ActionGameSaveResult -= OnSaved;
         GooglePlaySavedGamesManager.ActionGameSaveResult += OnSaved;
 
         long totalPlayedTime = 20000;
@@ -625,9 +626,9 @@ public class CloudAndroid : ICloud
         result.Resolve(resolved);
 
         //설명으로 저장 시간 불러오기 
-        UIMgr.Instance.bottomBar.option.SetCloudText(result.Snapshot.meta.Description);
+        UIMgr.Instance.bottomBar.option.SetCloudText(resolved.meta.Description);
 
-        AccountMgr.Instance.Cloud.OnSavedFail();
+        AccountMgr.Instance.Cloud.OnSaved();
     }
 
     #endregion
