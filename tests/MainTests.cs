@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -40,7 +41,7 @@ public class MainTests : GameTest
 	void RestartAfter(TimeSpan away)
 	{
 		Run("quit");
-		ObscuredPrefs.SetString("endTime", DateTime.Now - away + "");
+		ObscuredPrefs.SetString("endTime", (DateTime.Now - away).ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 		Start();
 	}
