@@ -1,6 +1,7 @@
 // Stand-in for Stan's Assets' Ultimate Mobile game service (sign-in, achievements, leaderboards), written for this
-// project from the game's callers. Connect signs in on the next frame, as a phone answers later, and announces it. While signed in, each screen shown, score submitted and
-// achievement unlocked prints one line ("game service: …"); signed out, it is dropped.
+// project from the game's callers. Connect signs in on the next frame, as a phone answers later, and announces it
+// (OnConnectionStateChanged). While signed in, each screen shown, score submitted and achievement unlocked prints one
+// line ("game service: …"); signed out, it is dropped.
 using System;
 using UnityEngine;
 
