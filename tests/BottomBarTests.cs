@@ -29,7 +29,7 @@ public class BottomBarTests : GameTest
 	static string Cartoon(eCARTOON cartoon, int index) { return CartoonMgr.Instance.cartoonDataFileArr[(int)cartoon].cartoonList[index].cartoonName; }
 
 	[Fact]
-	public void J31_CardsShowSeenCartoonsReplayThemAndCloseBackToTheGame()
+	public void CardsShowSeenCartoonsReplayThemAndCloseBackToTheGame()
 	{
 		SkipIntro();
 		Run("click UIMgr/bottomBar/btn_card", "tap");
@@ -53,7 +53,7 @@ public class BottomBarTests : GameTest
 	}
 
 	[Fact]
-	public void J33_OptionSwitchesSoundForGoodAndSavesAndLoadsTheGameInTheCloud()
+	public void OptionSwitchesSoundForGoodAndSavesAndLoadsTheGameInTheCloud()
 	{
 		SkipIntro();
 		Run(Debug + "AddCash1Uk", "click UIMgr/bottomBar/btn_option", "click " + Opt + "btn_bgSound", "click " + Opt + "btn_effectSound", "quit");
@@ -95,7 +95,7 @@ public class BottomBarTests : GameTest
 	}
 
 	[Fact]
-	public void J34_MusicAndEffectsPlayWhereTheGameAsksAndNotWhileSwitchedOff()
+	public void MusicAndEffectsPlayWhereTheGameAsksAndNotWhileSwitchedOff()
 	{
 		Assert.Equal(new[] { "bg_main" }, Printed(Start(), "sound"));
 		SkipIntro();
@@ -115,7 +115,7 @@ public class BottomBarTests : GameTest
 	}
 
 	[Fact]
-	public void J35_DebugButtonsAddCashManaLevelsReloadTheCloudCopyAndReset()
+	public void DebugButtonsAddCashManaLevelsReloadTheCloudCopyAndReset()
 	{
 		SkipIntro();
 		Run(Debug + "AddCash1Uk");
@@ -145,7 +145,7 @@ public class BottomBarTests : GameTest
 	}
 
 	[Fact]
-	public void J38_HouseButtonOpensTheTownHouse()
+	public void HouseButtonOpensTheTownHouse()
 	{
 		SkipIntro();
 		Assert.Contains("bg_town", Printed(Run("click UIMgr/bottomBar/btn_house"), "sound"));

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The main screen: J2 offline reward, J3 tap and fever, J4 albas' income, J5 beggar, J6 skills, J7 albas, J32 positions.
+// The main screen: offline reward, tap and fever, albas' income, beggar, skills, albas, positions.
 public class MainTests : GameTest
 {
 	const string Menu = "UIMgr/sceneMain/menuParent/", B = Menu + "0/", A = Menu + "1/", G = "UIMgr/sceneMain/gameScreenParent/";
@@ -47,7 +47,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J2_StartAfterAnHourOffersTheAlbasEarningsOnce()
+	public void StartAfterAnHourOffersTheAlbasEarningsOnce()
 	{
 		HireFirstAlba();
 		RestartAfter(TimeSpan.FromHours(1));
@@ -85,7 +85,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J3_TapsEarnTheShownCashPerTapAndFillFeverThatPaysOnePointTwoTimesForFiveSeconds()
+	public void TapsEarnTheShownCashPerTapAndFillFeverThatPaysOnePointTwoTimesForFiveSeconds()
 	{
 		Assert.Equal("1원/클릭", Text(PerTab));
 		Assert.Equal(10, Printed(Run("tap 10"), "sound").Count(clip => clip.EndsWith("effect_cash")));
@@ -124,7 +124,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J4_AHiredAlbaEarnsItsCashPerSecondEachSecond()
+	public void AHiredAlbaEarnsItsCashPerSecondEachSecond()
 	{
 		HireFirstAlba();
 		Assert.Equal("1원/초", Text(PerSec));
@@ -135,7 +135,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J5_BeggarLevelsUpOnlyWithEnoughCashAndKeepsItAfterRestart()
+	public void BeggarLevelsUpOnlyWithEnoughCashAndKeepsItAfterRestart()
 	{
 		Click(Menu + "main/btn_main_Beggar");
 		Image button = Engine.FindPath(B + "btn_beggar").GetComponent<Image>();
@@ -162,7 +162,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J6_SkillsLevelWithManaPayAtOnceOrTapForThirtySecondsAndCoolDown()
+	public void SkillsLevelWithManaPayAtOnceOrTapForThirtySecondsAndCoolDown()
 	{
 		Click(Menu + "main/btn_main_Beggar");
 		Run("send " + B + "btn_skill0 Unlock", "send " + B + "btn_skill1 Unlock");
@@ -222,7 +222,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J7_AlbasHireLevelUnlockTheNextAndStopAtMax()
+	public void AlbasHireLevelUnlockTheNextAndStopAtMax()
 	{
 		Run("send UIMgr/debug AddCash1Jo");
 		Click(Menu + "main/btn_main_Alba", A + "1");
@@ -255,7 +255,7 @@ public class MainTests : GameTest
 	}
 
 	[Fact]
-	public void J32_ChangePositionMovesSavesAndResetsWithNoTapIncomeWhileOn()
+	public void ChangePositionMovesSavesAndResetsWithNoTapIncomeWhileOn()
 	{
 		Run("drag " + G + "beggar 300 400");
 		Assert.Equal(new Vector2(0, -100), At(G + "beggar"));

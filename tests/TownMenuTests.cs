@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J22–J30: the town menus, entered from the town's main menu as the player does (draws seeded where one result is needed).
+// The town menus, entered from the town's main menu as the player does (draws seeded where one result is needed).
 public class TownMenuTests : GameTest
 {
 	const string Town = "UIMgr/sceneTown/", Menu = Town + "menuParent/", Dialog = Town + "townCartoon/image_dialogArea/txt_dialog";

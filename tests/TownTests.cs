@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J13–J21: the town screen, entering its menus, sleep, house, donate, academy, lottery, fortune and bank, as the player does.
+// The town screen, entering its menus, sleep, house, donate, academy, lottery, fortune and bank, as the player does.
 public class TownTests : GameTest
 {
 	const string Town = "UIMgr/sceneTown/", Menu = Town + "menuParent/", Buttons = Menu + "15/", Sleep = Town + "menuSleep/";

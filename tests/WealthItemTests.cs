@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J8 wealth, J9 mana items, J10 in-app purchase, J11 ads for mana.
+// Wealth, mana items, in-app purchase, ads for mana.
 public class WealthItemTests : GameTest
 {
 	const string Menu = "UIMgr/sceneMain/menuParent/", W = Menu + "2/", I = Menu + "3/";
@@ -35,7 +35,7 @@ public class WealthItemTests : GameTest
 	void OpenItems() { Click(Menu + "main/btn_main_Item"); }
 
 	[Fact]
-	public void J8_BuyingWealthSpendsItsPriceAndSellingReturnsItsCurrentPrice()
+	public void BuyingWealthSpendsItsPriceAndSellingReturnsItsCurrentPrice()
 	{
 		Run("send UIMgr/debug AddCash1Jo");
 		OpenWealth(0);
@@ -131,7 +131,7 @@ public class WealthItemTests : GameTest
 	}
 
 	[Fact]
-	public void J9_BoostsSpendManaMultiplyTapsAndIncomeTwelveTimesForTenSeconds()
+	public void BoostsSpendManaMultiplyTapsAndIncomeTwelveTimesForTenSeconds()
 	{
 		Run("send UIMgr/debug AddCash1Jo");
 		Click(Menu + "main/btn_main_Alba", Menu + "1/0", "UIMgr/popupCartoon/btn_skip", Menu + "image_titleBar/btn_goMain");
@@ -219,7 +219,7 @@ public class WealthItemTests : GameTest
 	}
 
 	[Fact]
-	public void J10_UnpaidPurchaseFailsAndAddsNoMana()
+	public void UnpaidPurchaseFailsAndAddsNoMana()
 	{
 		OpenItems();
 		Click(I + "IAPItems/0");
@@ -243,7 +243,7 @@ public class WealthItemTests : GameTest
 	}
 
 	[Fact]
-	public void J11_WatchingAnAdAddsOneMana()
+	public void WatchingAnAdAddsOneMana()
 	{
 		OpenItems();
 		Click(I + "btn_showAds");
