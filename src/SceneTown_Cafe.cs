@@ -152,7 +152,7 @@ public class SceneTown_Cafe : BaseUI
         {
             case 0:
                 {
-                    page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[10].pageList[dialogIndex];
+                    page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.cafe].pageList[dialogIndex];
                     SetActiveButton(true);
                     dialogIndex = 1;
                     state = 1;
@@ -163,7 +163,7 @@ public class SceneTown_Cafe : BaseUI
                 {
                     if (dialogIndex <= 2)
                     {
-                        page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[10].pageList[dialogIndex];
+                        page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.cafe].pageList[dialogIndex];
                         SetActiveButton(false);
                         btn_goNextPage.gameObject.SetActive(true);
                     }
@@ -180,7 +180,7 @@ public class SceneTown_Cafe : BaseUI
                     GetNewItem();
                     btn_getItem.gameObject.SetActive(false);
 
-                    page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[10].pageList[dialogIndex];
+                    page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.cafe].pageList[dialogIndex];
 
                     DataMgr.Instance.town.cafeRepeatNum = 0;
                     SetText();
@@ -202,7 +202,7 @@ public class SceneTown_Cafe : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[10], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.cafe], "돈이 부족합니다");
             return false;
         }
     }

@@ -103,7 +103,7 @@ public class SceneTown_Fortune : BaseUI
 
     public void SetCartoon()
     {
-        page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[4].pageList[0];
+        page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.fortune].pageList[0];
 
         switch (state)
         {
@@ -154,7 +154,7 @@ public class SceneTown_Fortune : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[4], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.fortune], "돈이 부족합니다");
         }
     }
 }

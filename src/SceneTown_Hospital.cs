@@ -68,7 +68,7 @@ public class SceneTown_Hospital : BaseUI
     public void SetCartoon()
     {
         SetActiveFalseContents();
-        Page page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[12].pageList[0];
+        Page page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.hospital].pageList[0];
         switch (curState)
         {
             case eTOWN_STATE.enter:
@@ -154,7 +154,7 @@ public class SceneTown_Hospital : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[12], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.hospital], "돈이 부족합니다");
         }
     }
 
@@ -167,7 +167,7 @@ public class SceneTown_Hospital : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[12], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.hospital], "돈이 부족합니다");
         }
     }
 
@@ -180,7 +180,7 @@ public class SceneTown_Hospital : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[12], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.hospital], "돈이 부족합니다");
         }
     }
 

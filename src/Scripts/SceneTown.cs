@@ -175,7 +175,7 @@ public class SceneTown : MonoBehaviour {
 		
 		this.menuSleep.SetActive(false);
 
-		if( DataMgr.Instance.town.dataSleep.isSleep && (int)_menu != 0 ) {
+		if( DataMgr.Instance.town.dataSleep.isSleep && _menu != eTOWN_MENU.house ) {
 			// 수면중 이면서 취침메뉴가 아니면 SleepMenu로 변경.
 			this.menuSleep.SetActive(true);
 			this.btn_goSceneMain.gameObject.SetActive(true);
@@ -265,9 +265,9 @@ public class SceneTown : MonoBehaviour {
 			this.btn_mainArr[_menuIndex].GetComponent<Image>().color = Config.COLOR_LEMON;
 
 			// 개별 메뉴 색을 따로 지정.
-			if( _menuIndex == 0 ) {
+			if( _menuIndex == (int)eTOWN_MENU.house ) {
 				this.btn_mainArr[_menuIndex].GetComponent<Image>().color = Config.COLOR_AVOCADO_GREEN;
-			} else if( _menuIndex == 1 ) {
+			} else if( _menuIndex == (int)eTOWN_MENU.donate ) {
 				this.btn_mainArr[_menuIndex].GetComponent<Image>().color = Config.COLOR_DONATE_BLUE;
 			}
 		}
@@ -284,7 +284,7 @@ public class SceneTown : MonoBehaviour {
 		int rand = UnityEngine.Random.Range(0, 100);
 
 		if( rand < 50 ) {
-			rand = UnityEngine.Random.Range(0, CartoonMgr.Instance.cartoonDataFileArr[(int)_menu + 2 - 2].cartoonList.Count);	
+			rand = UnityEngine.Random.Range(0, CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townEventTodayAcademy + ((int)_menu-2)].cartoonList.Count);	
 
 			CartoonMgr.Instance.townCartoon.ShowCartoon(eCARTOON.townEventTodayAcademy + ((int)_menu-2), rand);
 		} else {

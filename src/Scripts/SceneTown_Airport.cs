@@ -45,7 +45,7 @@ public class SceneTown_Airport : BaseUI {
 	public void SetCartoon() {
 		SetActiveFalseContents();
 
-		Page page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[8].pageList[0];
+		Page page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.airport].pageList[0];
 
 		switch(this.curState) {
 			case eTOWN_STATE.enter:
@@ -104,13 +104,13 @@ public class SceneTown_Airport : BaseUI {
 		int rand = UnityEngine.Random.Range(1, DataMgr.Instance.town.dataHouse.WALL_MAX); // 배경 벽지 1 ~ 최대배경량
 
 		image_travel.sprite = UIMgr.Instance.sceneTown.menuArr[(int)eTOWN_MENU.house].GetComponent<SceneTown_House>().wallSpriteArr[rand]; // 1단계 배경 보여주기.
-		image_travel.color = new Color(1, 1, 1);
+		image_travel.color = Config.COLOR_WHITE;
 
 		int rand2 = UnityEngine.Random.Range(0, 10);
 
-		if( rand2 < 3 && DataMgr.Instance.town.dataHouse.isWallArr[rand] == 0 ){
+		if( rand2 < 3 && DataMgr.Instance.town.dataHouse.isWallArr[rand] == eIS_WALL_STATE.Close ){
 			UIMgr.Instance.popup.ShowDefaultPopup(image_travel.sprite, "<color=yellow>" + WallData.name[rand] + " 배경</color>을 얻었습니다.");
-			DataMgr.Instance.town.dataHouse.isWallArr[rand] = 1;
+			DataMgr.Instance.town.dataHouse.isWallArr[rand] = eIS_WALL_STATE.Open;
 			return true;
 		}
 

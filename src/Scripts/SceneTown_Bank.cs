@@ -22,7 +22,7 @@ public class SceneTown_Bank : BaseUI {
 	}
 
 	public override void Init() {
-		this.btn_Arr = new Button[5];
+		this.btn_Arr = new Button[DataMgr.Instance.town.dataBank.BANK_MAX_NUM];
 		for(int i = 0 ; i < this.btn_Arr.Length; i++) {
 			this.btn_Arr[i] = transform.GetChild(i).GetComponent<Button>();
 		}
@@ -88,7 +88,7 @@ public class SceneTown_Bank : BaseUI {
 	public void SetCartoon () {
 		switch(state){
 			case(0):
-				this.page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[5].pageList[0];
+				this.page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.bank].pageList[0];
 				SetActiveButton(true);
 				this.state = 1;
 

@@ -50,7 +50,7 @@ public class Wealth : MonoBehaviour
         ImageInit();
         TextInit();
 
-        if (state == 0)
+        if (state == eWEALTH_STATE.soldOut)
         {
             currentCost = startCost;   
             txt_currentCost.gameObject.SetActive(false);
@@ -86,7 +86,7 @@ public class Wealth : MonoBehaviour
 
     public void AddCost(double Value)
     {
-        if (state == 1)
+        if (state == eWEALTH_STATE.notSoldOut)
         {      
             currentCost += (startCost * Value +startCost*increaseValue);
             if (currentCost < startCost)
@@ -105,7 +105,7 @@ public class Wealth : MonoBehaviour
 
     public void CheckBuyButton()
     {
-        if (state == 1)
+        if (state == eWEALTH_STATE.notSoldOut)
         {
             image_btn.color = Config.COLOR_LEMON; 
         }
@@ -124,12 +124,12 @@ public class Wealth : MonoBehaviour
 
     public void BuyWealth(int index)
     {
-        if (state == 0)
+        if (state == eWEALTH_STATE.soldOut)
         {
             if (DataMgr.Instance.cash >= currentCost)
             {
                 CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.wealth,index);             
-                state = 1;
+                state = eWEALTH_STATE.notSoldOut;
                 DataMgr.Instance.SubtractCash(startCost);
                 currentCost = startCost;
                 txt_currentCost.text = "현재가:" + ConvertUnit.SetUnitForCash(currentCost);
@@ -149,9 +149,9 @@ public class Wealth : MonoBehaviour
 
     public void SellWealth()
     {
-        if (state == 1)
+        if (state == eWEALTH_STATE.notSoldOut)
         {
-            state = 0;
+            state = eWEALTH_STATE.soldOut;
             txt_currentCost.gameObject.SetActive(false);
             txt_increasePercent.gameObject.SetActive(false);
             DataMgr.Instance.main.dataWealth.totalWealthCost -= currentCost;

@@ -64,10 +64,10 @@ public class SceneMain_Item : BaseUI
         btn_rateThisApp.GetComponentInChildren<Button>().onClick.AddListener(() => Application.OpenURL(Config.RATE_URL));
 
         // 마나 구입
-        btn_manaItemArr[0].GetComponentInChildren<Button>().onClick.AddListener(() => BuyItemBoostCashPerTab());
-        btn_manaItemArr[1].GetComponentInChildren<Button>().onClick.AddListener(() => BuyItemBoostCashPerSeconds());
-        btn_manaItemArr[2].GetComponentInChildren<Button>().onClick.AddListener(() => InviteFriends());
-        btn_manaItemArr[3].GetComponentInChildren<Button>().onClick.AddListener(() => GoFacebook());
+        btn_manaItemArr[(int)eMANA_ITEM.boostCashPerTab].GetComponentInChildren<Button>().onClick.AddListener(() => BuyItemBoostCashPerTab());
+        btn_manaItemArr[(int)eMANA_ITEM.boostCashPerSeconds].GetComponentInChildren<Button>().onClick.AddListener(() => BuyItemBoostCashPerSeconds());
+        btn_manaItemArr[(int)eMANA_ITEM.inviteFriends].GetComponentInChildren<Button>().onClick.AddListener(() => InviteFriends());
+        btn_manaItemArr[(int)eMANA_ITEM.goFacebook].GetComponentInChildren<Button>().onClick.AddListener(() => GoFacebook());
         
         // 유료화 아이템 구입
         for (int i = 0; i < btn_IAPItemArr.Length; i++)
@@ -80,10 +80,10 @@ public class SceneMain_Item : BaseUI
     private void CheckItemState()
     {
         if (DataMgr.Instance.main.dataItem.isGoFacebook)
-            btn_manaItemArr[3].transform.FindChild("buyAfter").gameObject.SetActive(true);
+            btn_manaItemArr[(int)eMANA_ITEM.goFacebook].transform.FindChild("buyAfter").gameObject.SetActive(true);
         
         if (DataMgr.Instance.main.dataItem.isInviteFriends)
-            btn_manaItemArr[2].transform.FindChild("buyAfter").gameObject.SetActive(true);
+            btn_manaItemArr[(int)eMANA_ITEM.inviteFriends].transform.FindChild("buyAfter").gameObject.SetActive(true);
 
     }
 
@@ -91,7 +91,7 @@ public class SceneMain_Item : BaseUI
     {
         if (!(UIMgr.Instance.sceneMain.onSkill))
         {
-            if (DataMgr.Instance.mana >= ManaItemData.cost[0])
+            if (DataMgr.Instance.mana >= ManaItemData.cost[(int)eMANA_ITEM.boostCashPerTab])
             {
                 UIMgr.Instance.StartCoroutine(BoostCashPerTab());
             }
@@ -110,7 +110,7 @@ public class SceneMain_Item : BaseUI
     {
         if (!(UIMgr.Instance.sceneMain.onSkill))
         {
-            if (DataMgr.Instance.mana >= ManaItemData.cost[1])
+            if (DataMgr.Instance.mana >= ManaItemData.cost[(int)eMANA_ITEM.boostCashPerSeconds])
             {
                 UIMgr.Instance.StartCoroutine(BoostCashPerSeconds());
             }
@@ -130,7 +130,7 @@ public class SceneMain_Item : BaseUI
         if (!UIMgr.Instance.sceneMain.onBoostCashPerTab)
         {
             UIMgr.Instance.sceneMain.transform.FindChild("gameScreenParent").FindChild("beggar").GetComponent<Beggar>().StartBoostCashPerTab();
-            DataMgr.Instance.SubtractMana(ManaItemData.cost[0]);
+            DataMgr.Instance.SubtractMana(ManaItemData.cost[(int)eMANA_ITEM.boostCashPerTab]);
             ActiveBoostBuff(eITEM_BUFF.boostCashPerTab, true);
 
             SoundMgr.Instance.PlayBg(eBG_SOUND.item);
@@ -156,7 +156,7 @@ public class SceneMain_Item : BaseUI
         if (!UIMgr.Instance.sceneMain.onBoostCashPerSeconds)
         {
             UIMgr.Instance.sceneMain.transform.FindChild("gameScreenParent").FindChild("bg").GetComponent<SceneMain_Background>().StartBoostCashPerSecond();
-            DataMgr.Instance.SubtractMana(ManaItemData.cost[1]);
+            DataMgr.Instance.SubtractMana(ManaItemData.cost[(int)eMANA_ITEM.boostCashPerSeconds]);
             ActiveBoostBuff(eITEM_BUFF.boostCashPerSeconds, true);
 
             SoundMgr.Instance.PlayBg(eBG_SOUND.item);
@@ -213,7 +213,7 @@ public class SceneMain_Item : BaseUI
         if (!DataMgr.Instance.main.dataItem.isInviteFriends)
         {
             DataMgr.Instance.main.dataItem.isInviteFriends = true;
-            btn_manaItemArr[2].transform.FindChild("buyAfter").gameObject.SetActive(true);
+            btn_manaItemArr[(int)eMANA_ITEM.inviteFriends].transform.FindChild("buyAfter").gameObject.SetActive(true);
 
             inviteReward = (double) DataMgr.Instance.cash * 0.5;
             UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneMain.manaSprite, ConvertUnit.SetUnitForCash(inviteReward) + "를 얻었습니다.");
@@ -236,7 +236,7 @@ public class SceneMain_Item : BaseUI
             DataMgr.Instance.main.dataItem.isGoFacebook = true;
             DataMgr.Instance.AddMana(10);
             UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneMain.manaSprite, "마나 10개를 얻었습니다.");
-            btn_manaItemArr[3].transform.FindChild("buyAfter").gameObject.SetActive(true);
+            btn_manaItemArr[(int)eMANA_ITEM.goFacebook].transform.FindChild("buyAfter").gameObject.SetActive(true);
         }
     }
 

@@ -149,7 +149,7 @@ public class Popup : BaseUI
         txt_lockMenu.text = TownMenuData.name[(int)
         UIMgr.Instance.sceneTown.currentEnterMenu] +
         "을/를 오픈하려면 \n" +
-        UIMgr.Instance.sceneTown.menuArr[1].GetComponent<SceneTown_Donate>()
+        UIMgr.Instance.sceneTown.menuArr[(int)eTOWN_MENU.donate].GetComponent<SceneTown_Donate>()
         .GetConditionMenuLock((int)UIMgr.Instance.sceneTown.currentEnterMenu) +
         "이 필요합니다.";
     }

@@ -147,7 +147,7 @@ public class SceneTown_House : BaseUI
         }
 
         DataMgr.Instance.SubtractMana(1);
-        DataMgr.Instance.town.dataHouse.extraPoint = 10 + DataMgr.Instance.town.dataHouse.GetTotalBuffPoint();
+        DataMgr.Instance.town.dataHouse.extraPoint = DataMgr.Instance.town.dataHouse.START_EXTRA_POINT + DataMgr.Instance.town.dataHouse.GetTotalBuffPoint();
         DataMgr.Instance.town.dataHouse.tabBuffPoint = 0;
         DataMgr.Instance.town.dataHouse.secondsBuffPoint = 0;
         DataMgr.Instance.town.dataHouse.rewardBuffPoint = 0;

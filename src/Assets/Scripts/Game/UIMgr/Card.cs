@@ -30,9 +30,9 @@ public class Card : MonoBehaviour {
 		btn_goMain = transform.FindChild("topBar").FindChild("btn_goMain").GetComponent<Button>();
 		btn_intro= transform.FindChild("scroll").FindChild("btn_intro").GetChild(0).GetComponent<Button>();
 
-		btn_albaArr = new Button[CartoonMgr.Instance.cartoonDataFileArr[0].cartoonList.Count];
+		btn_albaArr = new Button[CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.alba].cartoonList.Count];
 		btn_wealthArr = new Button[DataMgr.Instance.main.dataWealth.WEALTH_TPYE_NUM][];
-		btn_donateArr = new Button[CartoonMgr.Instance.cartoonDataFileArr[15].cartoonList.Count];
+		btn_donateArr = new Button[CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townDonate].cartoonList.Count];
 		btn_townArr = new Button[UIMgr.Instance.sceneTown.menuLength - 3][];
 
 
@@ -51,7 +51,7 @@ public class Card : MonoBehaviour {
 		}
 
 		for (int i = 0; i < btn_townArr.Length; i++) {
-			btn_townArr[i] = new Button[CartoonMgr.Instance.cartoonDataFileArr[2 + i].cartoonList.Count];
+			btn_townArr[i] = new Button[CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townEventTodayAcademy + i].cartoonList.Count];
 			for (int j = 0; j < btn_townArr[i].Length; j++) {
 				btn_townArr[i][j] = transform.FindChild("scroll").FindChild("townCard").GetChild(i * 2 + 1).GetChild(j).GetComponent<Button>();
 				btn_townArr[i][j].gameObject.SetActive(true);
@@ -71,7 +71,7 @@ public class Card : MonoBehaviour {
 
 	public void SetButton(){
 		btn_intro.onClick.AddListener(() => {
-			if(CartoonMgr.Instance.isUnlockCartoonArr[20][0]){
+			if(CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.intro][0]){
 				CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.intro, 0);
 			}
 			
@@ -79,7 +79,7 @@ public class Card : MonoBehaviour {
 		for (int i = 0; i < btn_albaArr.Length; i++) {
 			int tmp = i;
 			btn_albaArr[tmp].onClick.AddListener(() => {
-				if(CartoonMgr.Instance.isUnlockCartoonArr[0][tmp]){
+				if(CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.alba][tmp]){
 					CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.alba, tmp);
 				}
 				
@@ -90,7 +90,7 @@ public class Card : MonoBehaviour {
 				int tmpI = i;
 				int tmpJ = j;
 				btn_wealthArr[tmpI][tmpJ].onClick.AddListener(() => {
-					if(CartoonMgr.Instance.isUnlockCartoonArr[1][tmpI * btn_wealthArr[tmpI].Length + tmpJ]){
+					if(CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.wealth][tmpI * btn_wealthArr[tmpI].Length + tmpJ]){
 						CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.wealth, tmpI * btn_wealthArr[tmpI].Length + tmpJ);
 					}
 					
@@ -100,7 +100,7 @@ public class Card : MonoBehaviour {
 		for (int i = 0; i < btn_donateArr.Length; i++) {
 			int tmp = i;
 			btn_donateArr[tmp].onClick.AddListener(() => {
-				if(CartoonMgr.Instance.isUnlockCartoonArr[15][tmp]){
+				if(CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.townDonate][tmp]){
 					CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.townDonate, tmp);
 				}
 				
@@ -111,8 +111,8 @@ public class Card : MonoBehaviour {
 				int tmpI = i;
 				int tmpJ = j;
 				btn_townArr[tmpI][tmpJ].onClick.AddListener(() => {
-					if(CartoonMgr.Instance.isUnlockCartoonArr[2 + tmpI][tmpJ]){
-						CartoonMgr.Instance.popupCartoon.ShowCartoon((eCARTOON)(2 + tmpI), tmpJ);
+					if(CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.townEventTodayAcademy + tmpI][tmpJ]){
+						CartoonMgr.Instance.popupCartoon.ShowCartoon(eCARTOON.townEventTodayAcademy + tmpI, tmpJ);
 					}
 					
 				});
@@ -128,7 +128,7 @@ public class Card : MonoBehaviour {
 
 
 	public void CheckAllCardLock(){
-		if(!CartoonMgr.Instance.isUnlockCartoonArr[20][0]){
+		if(!CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.intro][0]){
 			btn_intro.GetComponent<Image>().sprite = lockCard;
 		} else {
 			btn_intro.GetComponent<Image>().sprite = introCard;
@@ -138,7 +138,7 @@ public class Card : MonoBehaviour {
 
 		for (int i = 0; i < btn_wealthArr.Length; i++) {
 			for (int j = 0; j < btn_wealthArr[i].Length; j++) {
-				if(!CartoonMgr.Instance.isUnlockCartoonArr[1][btn_wealthArr[i].Length * i + j]){
+				if(!CartoonMgr.Instance.isUnlockCartoonArr[(int)eCARTOON.wealth][btn_wealthArr[i].Length * i + j]){
 					btn_wealthArr[i][j].GetComponent<Image>().sprite = lockCard;
 				} else {
 					btn_wealthArr[i][j].GetComponent<Image>().sprite = wealthCardArr[btn_wealthArr[i].Length * i + j];
@@ -149,7 +149,7 @@ public class Card : MonoBehaviour {
 		CheckCardArray(btn_donateArr, eCARTOON.townDonate, donateCardArr);
 
 		for (int i = 0; i < btn_townArr.Length; i++) {
-			CheckCardArray(btn_townArr[i], (eCARTOON)(2 + i), townCardArr[i].spriteArr);
+			CheckCardArray(btn_townArr[i], eCARTOON.townEventTodayAcademy + i, townCardArr[i].spriteArr);
 		}
 	}
 

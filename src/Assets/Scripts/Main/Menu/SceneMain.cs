@@ -83,7 +83,7 @@ public class SceneMain : MonoBehaviour
         SetButtonSceneMain();
         for (int i = 0; i < menuLength; i++)
         {
-            menuArr[i].GetComponent<BaseUI>().SetButton();
+            menuArr[i].SetButton();
         }
     }
 
@@ -91,7 +91,7 @@ public class SceneMain : MonoBehaviour
     {
         for (int i = 0; i < menuLength; i++)
         {
-            menuArr[i].GetComponent<BaseUI>().SetText();
+            menuArr[i].SetText();
         }
     }
 
@@ -103,14 +103,14 @@ public class SceneMain : MonoBehaviour
         for (int i = 0; i < menuLength; i++)
         {
             menuArr[i] = menuParent.GetChild(i).GetComponent<BaseUI>();
-            menuArr[i].GetComponent<BaseUI>().Init();
+            menuArr[i].Init();
         }
 
         btn_mainArr = new Button[DataMgr.Instance.main.MENU_NUM];
 
         for (int i = 0; i < btn_mainArr.Length; i++)
         {
-            btn_mainArr[i] = menuArr[5]
+            btn_mainArr[i] = menuArr[(int)eMENU.main]
             .transform.GetChild(i).GetComponent<Button>();
         }
 
@@ -118,9 +118,9 @@ public class SceneMain : MonoBehaviour
         .FindChild("buffBarParent");
 
         menuScroll = GetComponentInChildren<ScrollRect>();
-        image_townIcon = btn_mainArr[4].transform.
+        image_townIcon = btn_mainArr[(int)eMENU.town].transform.
         FindChild("image_townIcon").GetComponent<Image>();
-        image_titleBar = menuParent.transform
+        image_titleBar = menuParent
         .FindChild("image_titleBar").GetComponent<Image>();
 
         characterDialog = transform.FindChild("gameScreenParent")
@@ -134,7 +134,7 @@ public class SceneMain : MonoBehaviour
         kids = transform.FindChild("gameScreenParent")
         .FindChild("kids").GetComponent<Kids>();
         kids.Init();
-        txt_remainTime = menuParent.FindChild("main").transform
+        txt_remainTime = menuParent.FindChild("main")
         .FindChild("btn_main_Town").FindChild("txt_remainTime")
         .GetComponent<Text>();
         txt_remainTime.gameObject.SetActive(false);
@@ -149,7 +149,7 @@ public class SceneMain : MonoBehaviour
             btn_mainArr[tmp].onClick.AddListener(()
             =>
             {
-                if(tmp==4 && onItem)
+                if(tmp==(int)eMENU.town && onItem)
                 {
                     UIMgr.Instance.popup.ShowDefaultPopup(
                         image_townIcon.sprite,
@@ -232,7 +232,7 @@ public class SceneMain : MonoBehaviour
                 .GetComponent<Text>().text = "사장 거지";
                 image_titleBar.transform.FindChild("image_icon")
                 .GetComponent<Image>().sprite =
-                menuArr[5].transform.FindChild("btn_main_Beggar")
+                menuArr[(int)eMENU.main].transform.FindChild("btn_main_Beggar")
                 .FindChild("Image").GetComponent<Image>().sprite;
                 break;
             case eMENU.alba:
@@ -240,7 +240,7 @@ public class SceneMain : MonoBehaviour
                 .GetComponent<Text>().text = "알바 고용";
                 image_titleBar.transform.FindChild("image_icon")
                 .GetComponent<Image>().sprite =
-                menuArr[5].transform.FindChild("btn_main_Alba")
+                menuArr[(int)eMENU.main].transform.FindChild("btn_main_Alba")
                 .FindChild("Image").GetComponent<Image>().sprite;
                 break;
             case eMENU.item:
@@ -248,7 +248,7 @@ public class SceneMain : MonoBehaviour
                 .GetComponent<Text>().text = "아이템";
                 image_titleBar.transform.FindChild("image_icon")
                 .GetComponent<Image>().sprite =
-                menuArr[5].transform.FindChild("btn_main_Item")
+                menuArr[(int)eMENU.main].transform.FindChild("btn_main_Item")
                 .FindChild("Image").GetComponent<Image>().sprite;
                 break;
         }

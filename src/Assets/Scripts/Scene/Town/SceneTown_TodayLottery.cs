@@ -115,7 +115,7 @@ public class SceneTown_TodayLottery : BaseUI
 	{
 		SetActiveFalseContents();
 		
-		Page page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[3].pageList[0];
+		Page page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.todayLottery].pageList[0];
 		switch (curState)
 		{
 		case eTOWN_STATE.enter:
@@ -146,12 +146,12 @@ public class SceneTown_TodayLottery : BaseUI
 		{
 			DataMgr.Instance.SubtractCash(lotteryCashCost);
 			DataMgr.Instance.town.dataTodayLottery.isSoldOut = true;
-			UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[3],"행운 깡통을 구입했습니다.\n당첨여부는 <color=yellow>일요일</color>에\n확인 할 수 있습니다.");
+			UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.todayLottery],"행운 깡통을 구입했습니다.\n당첨여부는 <color=yellow>일요일</color>에\n확인 할 수 있습니다.");
 			SetCartoon();
 		}
 		else
 		{
-			UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[3],"돈이 부족합니다");
+			UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.todayLottery],"돈이 부족합니다");
 		}
 	}
 
@@ -179,7 +179,7 @@ public class SceneTown_TodayLottery : BaseUI
 
 		reward = GetLotteryReward(isCashLottery,rank);
 	
-		UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[3],"<size=40><color=orange>" + rank + "등 당첨!</color></size>\n축하합니다.\n" + rank + "등에 당첨되었습니다.\n상금: <color=yellow>" + ConvertUnit.SetUnitForCash(reward) + "</color>");
+		UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.todayLottery],"<size=40><color=orange>" + rank + "등 당첨!</color></size>\n축하합니다.\n" + rank + "등에 당첨되었습니다.\n상금: <color=yellow>" + ConvertUnit.SetUnitForCash(reward) + "</color>");
 		Popup.OnTouchYes += GiveReward;
 	}
 	public void GiveReward()

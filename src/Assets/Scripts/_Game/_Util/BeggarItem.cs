@@ -24,7 +24,7 @@ public class BeggarItem : MonoBehaviour
         txt_point = transform.FindChild("txt_point").GetComponent<Text>();
 
         //입장한 장소의 아이콘으로 바꿔주기
-        image_icon.sprite = UIMgr.Instance.sceneTown.menuArr[0].GetComponent<SceneTown_House>().beggarItemSpriteArr[_index];
+        image_icon.sprite = UIMgr.Instance.sceneTown.menuArr[(int)eTOWN_MENU.house].GetComponent<SceneTown_House>().beggarItemSpriteArr[_index];
 
         //이미지 색깔 바꿔주기
         if (count == 0)

@@ -53,7 +53,7 @@ public class SceneTown_SuperMarket : BaseUI
     {
         SetActiveFalseContents();
 
-        Page theaterPage = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[9].pageList[0];
+        Page theaterPage = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.supermarket].pageList[0];
 
         switch (curState)
         {
@@ -116,7 +116,7 @@ public class SceneTown_SuperMarket : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[9], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.superMarket], "돈이 부족합니다");
         }
     }
 

@@ -65,7 +65,7 @@ public class SceneTown_Theater : BaseUI
     {
         SetActiveFalseContents();
 
-        Page theaterPage = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[11].pageList[0];
+        Page theaterPage = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.theater].pageList[0];
 
         switch (curState)
         {
@@ -129,7 +129,7 @@ public class SceneTown_Theater : BaseUI
         }
         else
         {
-            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[11], "돈이 부족합니다");
+            UIMgr.Instance.popup.ShowDefaultPopup(UIMgr.Instance.sceneTown.spriteArr[(int)eTOWN_MENU.theater], "돈이 부족합니다");
         }
     }
 

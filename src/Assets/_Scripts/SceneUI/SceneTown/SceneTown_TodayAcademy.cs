@@ -120,7 +120,7 @@ public class SceneTown_TodayAcademy : BaseUI
         // 문제 풀이 다음
         btn_goNextPage.onClick.AddListener(() =>
         {
-            if (dialogIndex < CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList.Count)
+            if (dialogIndex < CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList.Count)
             {
                 dialogIndex++;
             }
@@ -154,14 +154,14 @@ public class SceneTown_TodayAcademy : BaseUI
         switch (state)
         {
             case 0:
-                page = CartoonMgr.Instance.cartoonDataFileArr[16].cartoonList[2].pageList[0];
+                page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.todayAcademy].pageList[0];
                 btn_goNextPage.gameObject.SetActive(false);
                 state = 1;
                 CartoonMgr.Instance.townCartoon.SetCartoonToTown(page);
                 break;
 
             case 1:
-                page = CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList[dialogIndex];
+                page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList[dialogIndex];
 
                 if (randDialogCheck == false)
                 {
@@ -172,7 +172,7 @@ public class SceneTown_TodayAcademy : BaseUI
                 }
 
                 SetPage(page);
-                SetActiveNextButton(CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList.Count);
+                SetActiveNextButton(CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList.Count);
 
                 CartoonMgr.Instance.townCartoon.SetCartoonToTown(page);
                 break;
@@ -193,10 +193,10 @@ public class SceneTown_TodayAcademy : BaseUI
 
     private void SetPage(Page _page)
     {
-        _page.dialog = CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList[dialogIndex].dialog;
-        _page.isLeft = CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList[dialogIndex].isLeft;
-        _page.characterName = CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList[dialogIndex].characterName;
-        _page.spriteCharacter = CartoonMgr.Instance.cartoonDataFileArr[17].cartoonList[pressButtonIndex].pageList[dialogIndex].spriteCharacter;
+        _page.dialog = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList[dialogIndex].dialog;
+        _page.isLeft = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList[dialogIndex].isLeft;
+        _page.characterName = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList[dialogIndex].characterName;
+        _page.spriteCharacter = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOON.townTodayAcademyExecute].cartoonList[pressButtonIndex].pageList[dialogIndex].spriteCharacter;
     }
 
     #region class & data

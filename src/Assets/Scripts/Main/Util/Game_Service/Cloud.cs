@@ -375,12 +375,12 @@ public class CloudParser
             {
                 if (cloudParser.wealthListArr[i].wealthArr[j]==1)
                 {
-                    DataMgr.Instance.main.dataWealth.wealthArr[i][j].state = 1;
+                    DataMgr.Instance.main.dataWealth.wealthArr[i][j].state = eWEALTH_STATE.notSoldOut;
                     DataMgr.Instance.main.dataWealth.wealthArr[i][j].currentCost = cloudParser.wealthListArr[i].wealthCostArr[j];
                 }
                 else
                 {
-                    DataMgr.Instance.main.dataWealth.wealthArr[i][j].state = 0;
+                    DataMgr.Instance.main.dataWealth.wealthArr[i][j].state = eWEALTH_STATE.soldOut;
                 }
             }
         }
