@@ -51,7 +51,7 @@ public class SceneTown_Cafe : BaseUI
         image_couponArr = new Image[10];
         for (int i = 0; i < image_couponArr.Length; i++)
         {
-            image_couponArr[i] = couponParent.transform.FindChild("image_coupon").
+            image_couponArr[i] = couponParent.FindChild("image_coupon").
                 FindChild("coupon" + i).GetComponent<Image>();
         }
 
@@ -83,12 +83,12 @@ public class SceneTown_Cafe : BaseUI
             for (int i = 0; i < image_couponArr.Length; i++)
             {
                 image_couponArr[i].gameObject.SetActive(_check);
-                image_couponArr[i].GetComponent<Image>().color = alpha;
+                image_couponArr[i].color = alpha;
             }
 
             for (int i = 0; i < DataMgr.Instance.town.cafeRepeatNum; i++)
             {
-                image_couponArr[i].GetComponent<Image>().color = normal;
+                image_couponArr[i].color = normal;
             }
 
             image_bg.gameObject.SetActive(_check);

@@ -64,7 +64,7 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
 		public static void DeleteAll() { Data.Clear(); dirty = true; }
-		public static void Save() { var d = Data; dirty = true; Flush(); }
+		public static void Save() { _ = Data; dirty = true; Flush(); }
 	}
 
 	// Newtonsoft.Json over the fields Unity serializes: public ones and [SerializeField] ones; no properties.

@@ -214,7 +214,7 @@ public class Skill : MonoBehaviour
     {
         while (UIMgr.Instance.sceneMain.onSkill)
         {       
-            yield return new WaitForSeconds((float)1 / currentStat); 
+            yield return new WaitForSeconds(1f / currentStat); 
             DataMgr.Instance.AddCashByCashPerTab(); 
         }
     }

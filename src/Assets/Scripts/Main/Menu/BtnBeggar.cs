@@ -98,7 +98,7 @@ public class BtnBeggar : BaseUI
         DataMgr.Instance.SetCashPerTab(beggar.currentCashPerTab);
 
         // 코스트 변경
-        beggar.currentCost = Math.Round((double)beggar.startCost *
+        beggar.currentCost = Math.Round(beggar.startCost *
             Math.Pow(1.05, (int)beggar.level));
 
         SetText();

@@ -54,8 +54,7 @@ public class SceneMain_Beggar : BaseUI
 
         for (int i = 0; i < skillArr.Length; i++)
         {
-            int s = i;
-            skillArr[s].SetButton();
+            skillArr[i].SetButton();
         }
     }
 

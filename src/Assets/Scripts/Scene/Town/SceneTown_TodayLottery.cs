@@ -79,11 +79,11 @@ public class SceneTown_TodayLottery : BaseUI
 		image_rank.gameObject.SetActive(true);
 
 		//if Day is Monday, so refresh this menu's info
-		if (DataMgr.Instance.town.townCurrentDay == (ObscuredInt)0)
+		if (DataMgr.Instance.town.townCurrentDay == 0)
 		{
 			DataMgr.Instance.town.dataTodayLottery.isSoldOut = false;
 		}
-		if (DataMgr.Instance.town.townCurrentDay != (ObscuredInt)6)
+		if (DataMgr.Instance.town.townCurrentDay != 6)
 		{
 			if (DataMgr.Instance.town.dataTodayLottery.isSoldOut == true)
 			{

@@ -40,7 +40,7 @@ public class SceneTown_TodayAcademy : BaseUI
             gagDataArr[i] = JsonUtility.FromJson<jsonData>(fileArr[i].text);
         }
 
-        townCartoon = UIMgr.Instance.transform.FindChild("sceneTown").FindChild("townCartoon").transform;
+        townCartoon = UIMgr.Instance.transform.FindChild("sceneTown").FindChild("townCartoon");
 
         btn_gag = transform.FindChild("btn_gag").GetComponent<Button>();
         btn_wiseSaying = transform.FindChild("btn_wiseSaying").GetComponent<Button>();

@@ -62,8 +62,8 @@ public class TownCartoon : MonoBehaviour {
     }
 
     public void InitButton() {
-        btn_next = ( Button ) transform.FindChild( "btn_next" ).GetComponent<Button>();
-        btn_skip = ( Button ) transform.FindChild( "btn_skip" ).GetComponent<Button>();
+        btn_next = transform.FindChild( "btn_next" ).GetComponent<Button>();
+        btn_skip = transform.FindChild( "btn_skip" ).GetComponent<Button>();
 
     }
 

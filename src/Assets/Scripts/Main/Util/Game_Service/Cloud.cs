@@ -329,8 +329,7 @@ public class CloudParser
 
     public void GetCloudeParseData(string _json)
     {
-        CloudParserData cloudParser = new CloudParserData();
-        cloudParser = JsonUtility.FromJson<CloudParserData>(_json);
+        CloudParserData cloudParser = JsonUtility.FromJson<CloudParserData>(_json);
 
         DataMgr.Instance.cash = cloudParser.cash;
         DataMgr.Instance.mana = cloudParser.mana;
