@@ -231,11 +231,11 @@ public class SceneTown_Cafe : BaseUI
     void GetNewItem()
     {
         randomNum = BeggarItemData.CAFE_INDEX + Random.Range(0, BeggarItemData.CAFE_MAX);
-        BeggarItem tmp = DataMgr.Instance.town.dataHouse.beggarItemArr[randomNum];
+        BeggarItem beggarItem = DataMgr.Instance.town.dataHouse.beggarItemArr[randomNum];
 
-        UIMgr.Instance.popup.ShowDefaultPopup(tmp.image_icon.sprite, "<color=orange><size=50>" + tmp.beggarItemName + "</size></color>\n능력치를 1포인트 올릴 수 있는\n아이템을 획득했습니다.\n(사장거지집에서 확인가능)");
+        UIMgr.Instance.popup.ShowDefaultPopup(beggarItem.image_icon.sprite, "<color=orange><size=50>" + beggarItem.beggarItemName + "</size></color>\n능력치를 1포인트 올릴 수 있는\n아이템을 획득했습니다.\n(사장거지집에서 확인가능)");
 
-        tmp.AddCount(1);
+        beggarItem.AddCount(1);
 
         btn_getItem.gameObject.SetActive(false);
     }

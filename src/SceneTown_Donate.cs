@@ -60,14 +60,14 @@ public class SceneTown_Donate : BaseUI
 
     double GetTotalDonate()
     {
-        double tmp = 0;
+        double total = 0;
 
         for (int i = 0; i < btn_donateArr.Length; i++)
         {
-            tmp += btn_donateArr[i].GetComponent<Donate>().totalCost;
+            total += btn_donateArr[i].GetComponent<Donate>().totalCost;
         }
 
-        return tmp;
+        return total;
     }
 
     void CheckButton()
@@ -82,7 +82,7 @@ public class SceneTown_Donate : BaseUI
 
     void CheckMenuLock()
     {
-        bool tmp = true;
+        bool isLock = true;
 
         for (int i = 0; i < DataMgr.Instance.town.MENU_NUM; i++)
         {
@@ -94,17 +94,17 @@ public class SceneTown_Donate : BaseUI
                     {
                         if (btn_donateArr[j].GetComponent<Donate>().level >= MenuLockData.lockCondition[i, j])
                         {
-                            tmp = false;
+                            isLock = false;
                         }
                         else
                         {
-                            tmp = true;
+                            isLock = true;
                             break;
                         }
                     }
                 }
 
-                if (!tmp)
+                if (!isLock)
                 {
                     UIMgr.Instance.sceneTown.UnLock(i);
                     return;

@@ -43,8 +43,8 @@ public class ConvertUnit
     public static string SetUnitForCash(double cash)
     {
         string result = string.Empty;
-        int unit = 0; 
-        int rnd = 0; 
+        int counting = 0; 
+        int unitsShown = 0; 
 
         if (cash < 1)
         {
@@ -55,7 +55,7 @@ public class ConvertUnit
             return "할만큼했다";
         }
 
-        for (int j = 0; rnd < convertMaxUnit && j < convertUnit.Length; j++)
+        for (int j = 0; unitsShown < convertMaxUnit && j < convertUnit.Length; j++)
         {
             if (cash >= convertUnit[j])
             {
@@ -68,10 +68,10 @@ public class ConvertUnit
                     result += System.Math.Floor(cash * convertDivideValue[j]).ToString() + convertUnitName[j];
                 }
                 cash -= System.Math.Floor(cash * convertDivideValue[j]) * convertUnit[j];
-                unit = 1;
+                counting = 1;
             }
 
-            rnd += unit;
+            unitsShown += counting;
 
         }
 

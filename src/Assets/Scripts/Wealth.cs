@@ -41,10 +41,10 @@ public class Wealth : MonoBehaviour
     readonly double MAX_COST_MULTIPLE_NUM = 5; 
     public int wealthType; 
     public double increaseValue; 
-    public void Init(int type, int num)
+    public void Init(int type, int index)
     {
-        wealthName = WealthData.name[type,num];
-        startCost = WealthData.cost[type,num];
+        wealthName = WealthData.name[type,index];
+        startCost = WealthData.cost[type,index];
         wealthType = type; 
 
         ImageInit();
@@ -84,11 +84,11 @@ public class Wealth : MonoBehaviour
         txt_increasePercent.text ="▲" + (((double)this.currentCost / startCost-1)*100).ToString("f2")+"%";
     }
 
-    public void AddCost(double Value)
+    public void AddCost(double changeRate)
     {
         if (state == eWEALTH_STATE.notSoldOut)
         {      
-            currentCost += (startCost * Value +startCost*increaseValue);
+            currentCost += (startCost * changeRate +startCost*increaseValue);
             if (currentCost < startCost)
             {
                 currentCost = startCost;

@@ -14,10 +14,10 @@ public class Bank : MonoBehaviour
     public Image image_btn;                      
     public Text txt_depositName;                //예금이름텍스트
 
-    public void Init(int num)
+    public void Init(int _index)
     {
-        depositName = depositNameArr[num];                        
-        startCost = cost[num];
+        depositName = depositNameArr[_index];                        
+        startCost = cost[_index];
       
         image_btn = GetComponent<Image>();
 

@@ -53,7 +53,7 @@ public class SceneTown_SuperMarket : BaseUI
     {
         SetActiveFalseContents();
 
-        Page theaterPage = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.supermarket].pageList[0];
+        Page page = CartoonMgr.Instance.cartoonDataFileArr[(int)eCARTOONDATAFILE.town].cartoonList[(int)eCARTOONTOWN.supermarket].pageList[0];
 
         switch (curState)
         {
@@ -62,7 +62,7 @@ public class SceneTown_SuperMarket : BaseUI
                 {
                     btn_buyFoodArr[i].gameObject.SetActive(true);
                 }
-                theaterPage.dialog = "오늘은 뭘 먹을까";
+                page.dialog = "오늘은 뭘 먹을까";
                 curState = eTOWN_STATE.doing;
                 CheckGetItem();
                 break;
@@ -71,7 +71,7 @@ public class SceneTown_SuperMarket : BaseUI
                 GetNewItem();
                 btn_goNextPage.gameObject.SetActive(true);
 
-                theaterPage.dialog = "아싸";
+                page.dialog = "아싸";
                 curState = eTOWN_STATE.doing;
                 break;
 
@@ -80,15 +80,15 @@ public class SceneTown_SuperMarket : BaseUI
                 switch (itemIndex)
                 {
                     case 0:
-                        theaterPage.dialog = "쩝쩝...쩝쩝쩝....";
+                        page.dialog = "쩝쩝...쩝쩝쩝....";
                         break;
 
                     case 1:
-                        theaterPage.dialog = "후루룩...하아...뜨거...후루루룩...";
+                        page.dialog = "후루룩...하아...뜨거...후루루룩...";
                         break;
 
                     case 2:
-                        theaterPage.dialog = "냠냠...쩝쩝...";
+                        page.dialog = "냠냠...쩝쩝...";
                         break;
                 }
 
@@ -96,11 +96,11 @@ public class SceneTown_SuperMarket : BaseUI
                 break;
 
             case eTOWN_STATE.done:
-                theaterPage.dialog = "더이상 할일은 없겠지";
+                page.dialog = "더이상 할일은 없겠지";
                 break;
         }
 
-        CartoonMgr.Instance.townCartoon.SetCartoonToTown(theaterPage);
+        CartoonMgr.Instance.townCartoon.SetCartoonToTown(page);
     }
 
     private void BuyFood(int _index)

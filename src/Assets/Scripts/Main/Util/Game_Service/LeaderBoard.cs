@@ -8,9 +8,9 @@ public class LeaderBoard
         accountMgr = _accountMgr;
     }
 
-    string GetID(eLeaderBoard i)
+    string GetID(eLeaderBoard ID)
     {
-        return "new leaderboard" + (int)(i + 1);
+        return "new leaderboard" + (int)(ID + 1);
     }
 
     public void Send()
