@@ -156,7 +156,6 @@ public class SceneTown_House : BaseUI
         DataMgr.Instance.Save();
     }
 
-    // No.1 Method
     public void ShowMenu()
     {
 

@@ -41,7 +41,6 @@ public class SceneTown_Library : BaseUI
         btn_goNextPage.onClick.AddListener(() => { SetCartoon(); });
     }
 
-    // No.1 Method
     public void ShowMenu()
     {
         curState = eTOWN_STATE.enter;

@@ -89,7 +89,6 @@ public class SceneTown_MartialGym : BaseUI
             txt_remainNum.text = string.Empty;
     }
 
-    // No.1 Method
     public void ShowMenu()
     {
         btn_goNextPage.gameObject.SetActive( false );

@@ -33,7 +33,6 @@ public class SceneTown_Park : BaseUI
         btn_goNextPage.onClick.AddListener(() => { SetCartoon(); });
     }
 
-    // No.1 Method
     public void ShowMenu()
     {
         curState = eTOWN_STATE.enter;

@@ -33,7 +33,6 @@ public class SceneTown_PcCafe : BaseUI
         btn_goNextPage.onClick.AddListener(() => { SetCartoon(); });
     }
 
-    // No.1 Method
     public void ShowMenu()
     {
         curState = eTOWN_STATE.enter;
@@ -70,7 +69,6 @@ public class SceneTown_PcCafe : BaseUI
         }
     }
 
-    // No.6 Method
     public void StopAllGame()
     {
         leagueOverwatchLegend.CancelInvoke();
